@@ -1,0 +1,89 @@
+using UnityEngine;
+
+/// <summary>
+/// Lays out inventory slots each time the HUD opens, showing at least minItems slots.
+/// </summary>
+public class InventoryHud : MonoBehaviour {
+
+    private InventoryItemspot[] spots;
+
+    [SerializeField]
+    private InventoryController ic;
+
+    [SerializeField]
+    private int itemCount = 4;
+    [SerializeField]
+    private int minItems = 4;
+
+    private int lines = -1;
+    private int item = 0;
+    private Vector3 startPosition;
+
+    void Awake()
+    {
+        // A child without an InventoryItemspot leaves a null entry, and the loops below throw on
+        // it.
+        spots = new InventoryItemspot[transform.childCount];
+
+        for (int i = 0; i < transform.childCount; i++)
+        {
+            var tmp = transform.GetChild(i).GetComponentInChildren<InventoryItemspot>();
+            if (tmp != null)
+            {
+                spots[i] = tmp;
+            }
+        }
+    }
+
+    void OnEnable()
+    {
+        // Example: with 2 items and minItems 4, four slots are shown; with 6 items, six slots are
+        // shown.
+        itemCount = Mathf.Max(minItems, ic.GetItemListSize());
+        //spawn items
+        lines = -1;
+        item = 0;
+        for (int i = 0; i < spots.Length; i++)
+        {
+            if (i < itemCount)
+            {
+                spots[i].gameObject.SetActive(true);
+                item++;
+                // lines increases once for every three active slots.
+                if(item % 3 == 0) {
+                    lines++;
+                }
+            } else {
+                spots[i].gameObject.SetActive(false);
+            }
+            
+        }
+
+        Vector3 parentRot = transform.parent.transform.rotation.eulerAngles;
+        Transform playerTransform = FindObjectOfType<Player>().transform;
+        // Only the yaw of the player is taken, so the HUD faces the direction the player looks
+        // while keeping its own tilt.
+        transform.parent.transform.rotation = Quaternion.Euler(new Vector3(parentRot.x, playerTransform.transform.rotation.eulerAngles.y, parentRot.z)); 
+
+        UpdateInventory();
+    }
+
+    void OnDisable()
+    {
+    }
+
+    private void UpdateInventory()
+    {
+        ic.ShowInventory();
+
+        // Slot i shows item i; more items than slots makes this throw.
+        for (int i = 0; i < ic.GetItemListSize(); i++)
+        {
+            spots[i].ResetItem();
+            spots[i].SetItem(ic.GetItemInList(i), true);
+        }
+
+        ic.HideInventory();
+    }
+
+}

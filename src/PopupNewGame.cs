@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds no behaviour to PopupController.
+/// </summary>
+public class PopupNewGame : PopupController {
+}

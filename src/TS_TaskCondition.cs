@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// An empty component; it has no behaviour of its own.
+/// </summary>
+public class TS_TaskCondition : MonoBehaviour
+{
+}

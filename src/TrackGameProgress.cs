@@ -1,0 +1,35 @@
+using UnityEngine;
+
+/// <summary>
+/// Collects all objects tagged "Torch" once at Awake; torches spawned later are not covered.
+/// </summary>
+public class TrackGameProgress : MonoBehaviour {
+
+	GameObject[] wallTorches;
+
+	void Awake(){
+		wallTorches  = GameObject.FindGameObjectsWithTag("Torch");
+	}
+
+	public int progress;
+
+	/// <summary>
+	/// Turns off each torch's collider and FocusItem; destroyed entries are skipped, and a torch
+	/// without a Collider throws.
+	/// </summary>
+	public void DeactivateTorches(){
+		if(wallTorches == null)
+			return;
+
+		for (int i = 0; i < wallTorches.Length; i++){
+			GameObject z = wallTorches[i];
+			if(z != null){
+				z.GetComponent<Collider>().enabled = false;
+				FocusItem f = z.GetComponent<FocusItem>();
+				if(f != null){
+					f.enabled = false;
+				}
+			}
+		}
+	}
+}
