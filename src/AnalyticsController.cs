@@ -67,7 +67,7 @@ public static class AnalyticsController
 		Debug.Log("Analytics Data Added");
 	}
 	
-	public static void AddAnalyticsDataToQueue(ProgressType _type, string _category, string _action, string _name, int _value)
+	public static void AddAnalyticsDataToQueue(ProgressType _type, string _category, string _action, string _name = "", int _value = 0)
 	{
 		if(analyticsInfoQueue == null) analyticsInfoQueue = new List<AnalyticsInfo>();
 		

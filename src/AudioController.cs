@@ -109,9 +109,9 @@ public class AudioController : MonoBehaviour {
         ClipInfo clipInfo = FindClipInfo(_sound);
         if(clipInfo == null)
         {
-            // Unmatched NONE is ignored silently; any other unmatched type logs an error. An entry
+            // Unmatched NOSOUND is ignored silently; any other unmatched type logs an error. An entry
             // with no clip plays nothing.
-            if (_sound == GlobalSounds.NONE)
+            if (_sound == GlobalSounds.NOSOUND)
                 return;
 
 			Debug.LogError("No Audio clip found for type " + _sound.ToString());

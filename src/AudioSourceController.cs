@@ -2,14 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 
-public enum SoundType {
-
-	Collection,
-	Unique,
-	Environment
-
-};
-
 public class AudioSourceController : MonoBehaviour {
 	
 	#region Variables

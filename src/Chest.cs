@@ -67,7 +67,7 @@ public class Chest : UseableObject
 
         // A toggle chest is re-armed every frame, so only ONESHOT chests stay locked after one
         // use.
-        if (switchType == SwitchType.TOGGLE)
+        if (switchType == SwitchType.OnOff)
         {
             canBeActivated = true;
         }

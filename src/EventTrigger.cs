@@ -41,8 +41,8 @@ public class EventTrigger : MonoBehaviour {
                 usableObjects[i].Activate();
             }
 
-            // ONESHOT disables the collider so later entries do not fire again.
-            if (eventType == EventTriggerType.ONESHOT)
+            // SINGLE disables the collider so later entries do not fire again.
+            if (eventType == EventTriggerType.SINGLE)
             {
                 activated = true;
                 GetComponent<Collider>().enabled = false;

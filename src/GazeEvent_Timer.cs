@@ -25,9 +25,9 @@ public class GazeEvent_Timer : GazeEvent
 	public override void OnGaze()
 	{
 		Click();
-		// START readies and activates the objects at once, then deactivates them after the timer;
+		// OFFDELAY readies and activates the objects at once, then deactivates them after the timer;
 		// other types activate them only after the delay.
-		if (timerType == TimerType.START)
+		if (timerType == TimerType.OFFDELAY)
 		{
 			if (useableObjects.Length > 0)
 			{

@@ -62,9 +62,9 @@ public static class SaveLoadXML
         HiddenObject[] _items = UnityEngine.Object.FindObjectsOfType<HiddenObject>();
         foreach (HiddenObject _itemObj in _items)
         {
-            // Only ITEM and GOLD entries are saved; any other HiddenObjectType is left out of the
+            // Only REGULAR and GOLD entries are saved; any other HiddenObjectType is left out of the
             // file.
-            if (_itemObj.type == HiddenObjectType.ITEM)
+            if (_itemObj.type == HiddenObjectType.REGULAR)
             {
                 _info.items.Add(new ItemInfo(_itemObj.gameObject,_itemObj.collected, _itemObj.trash , _itemObj));
             }
@@ -510,10 +510,10 @@ public static class SaveLoadXML
         // Analytics flags, virtual nose and game starts are left untouched.
         if (!File.Exists(settingsFile))
         {
-            Cardboard _caridoard = UnityEngine.Object.FindObjectOfType<Cardboard>();
-            if (_caridoard != null)
+            Cardboard _defaultCardboard = UnityEngine.Object.FindObjectOfType<Cardboard>();
+            if (_defaultCardboard != null)
             {
-                _caridoard.VRModeEnabled = true;
+                _defaultCardboard.VRModeEnabled = true;
             }
 
             SettingsController.instance.cardboardMode = true;

@@ -58,7 +58,7 @@ public class Switch : UseableObject {
 		}
 
 		// Continuous switches are made usable again every frame.
-		if(switchType == SwitchType.CONTINUOUS)
+		if(switchType == SwitchType.OnOff)
 			canBeActivated = true;
 
 	}

@@ -124,7 +124,7 @@ public class TS_Task : MonoBehaviour
         TS_Controller.instance.ToggleInventoryActive(inventoryAvailable);
         switch (type)
         {
-            case TutorialTaskType.TIMER:
+            case TutorialTaskType.WAIT:
                 StartTimer(waitTime);
                 break;
 			case TutorialTaskType.LOOKAT:
