@@ -37,6 +37,12 @@ namespace UnityEngine
 
         public static void Print(string line) { Output?.Invoke(line); }
 
+        /// <summary>An object's place in the hierarchy, as "Parent/Child".</summary>
+        public static string PathOf(GameObject go)
+        {
+            return go.transform.parent == null ? go.name : PathOf(go.transform.parent.gameObject) + "/" + go.name;
+        }
+
         /// <summary>Forgets every scene, object and asset, and resets the clock and the input.</summary>
         public static void Reset()
         {

@@ -231,7 +231,7 @@ namespace UnityEngine
             {
                 if (value == shown) return;
                 shown = value ?? "";
-                if (gameObject.activeInHierarchy && !gameObject.isAsset) Engine.Print("Text " + name + ": \"" + shown + "\"");
+                if (gameObject.activeInHierarchy && !gameObject.isAsset) Engine.Print("Text " + Engine.PathOf(gameObject) + ": \"" + shown + "\"");
             }
         }
     }

@@ -1,0 +1,27 @@
+using UnityEngine;
+using static Build;
+
+/// <summary>
+/// Scene 0, "Init": what lives across scenes.
+/// </summary>
+static class InitScene
+{
+    public static void Create()
+    {
+        GameObject info = Obj("GameInfo");
+        Add<GameInfo>(info, "sceneName_StartMenu", GameHost.StartMenu, "sceneName_Level1", GameHost.Level1, "sceneName_GameEnd", GameHost.GameEnd);
+
+        GameObject controller = Obj("GameController");
+        Add<GameController>(controller, "Trashcan", Obj("Trashcan", controller.transform).transform,
+            "pausePopup", Prefabs.PausePopup, "quitPopup", Prefabs.QuitPopup);
+        Add<SaveLoadHandler>(controller);
+
+        Add<SettingsController>(Obj("SettingsController"));
+        Add<AudioListenerHandler>(Obj("AudioListenerHandler"), "audioListener", Prefabs.AudioListener);
+        Add<AppInitialization>(Obj("AppInitialization"));
+
+        GameObject camera = Obj("Main Camera");
+        camera.tag = "MainCamera";
+        camera.AddComponent<Camera>();
+    }
+}
