@@ -57,7 +57,7 @@ namespace UnityEngine
             point = Vector3.zero;
             Vector3 o = transform.InverseTransformPoint(ray.origin) - center;
             Vector3 d = transform.InverseTransformPoint(ray.origin + ray.direction) - center - o;
-            float tMin = 0f, tMax = float.MaxValue;
+            float tMin = float.MinValue, tMax = float.MaxValue;
             for (int i = 0; i < 3; i++)
             {
                 float half = size[i] / 2f;
@@ -71,6 +71,8 @@ namespace UnityEngine
                 tMax = Math.Min(tMax, Math.Max(t1, t2));
                 if (tMin > tMax) return false;
             }
+            // As in the engine, a ray that starts inside the box does not hit it.
+            if (tMin < 0) return false;
             point = transform.TransformPoint(o + d * tMin + center);
             distance = Vector3.Distance(ray.origin, point);
             return true;
