@@ -12,7 +12,7 @@ using UnityEngine.UI;
 /// </summary>
 public static class GameHost
 {
-    public const string Init = "Init", StartMenu = "StartMenu", Level1 = "Level1", GameEnd = "GameEnd";
+    public const string Init = "Init", StartMenu = "StartMenu", Level1 = "Level1", GameEnd = "GameEnd", SearchRoom = "SearchRoom";
 
     /// <summary>Starts the game as the player does: the first scene, then the splash screen moves on to the menu.</summary>
     public static void Start()
@@ -23,6 +23,7 @@ public static class GameHost
         Engine.AddScene(StartMenu, StartMenuScene.Create);
         Engine.AddScene(Level1, Level1Scene.Create);
         Engine.AddScene(GameEnd, GameEndScene.Create);
+        Engine.AddScene(SearchRoom, SearchRoomScene.Create);
         Engine.LoadLevel(0);
         Engine.Frame();
         Application.LoadLevel(1);

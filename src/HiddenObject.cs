@@ -90,10 +90,18 @@ public class HiddenObject : MonoBehaviour {
 			delayTimer = 0.1f;
             }
 		collected = true;
+		RemoveItem();
 		StartCoroutine (ItemCollected(delayTimer));
                 }
 
+	/// <summary>
+	/// Takes the collected item off the search list, where there is one.
+	/// </summary>
 	public void RemoveItem(){
+		HiddenObjectController searchList = FindObjectOfType<HiddenObjectController>();
+		if (searchList != null) {
+			searchList.RemoveItem(this);
+		}
 	}
 
 	/// <summary>

@@ -38,9 +38,8 @@ public class HiddenObjectController : MonoBehaviour {
 //		Add random items
 		int itemCount = Mathf.Min(hiddenObjectsList.Count, 4);
 		for(int i=0; i<itemCount; i++){
-			// Random.Range with ints excludes the upper bound, so the last item in the list is
-			// never chosen here.
-			int number = Random.Range(0, hiddenObjectsList.Count-1);
+			// Random.Range with ints excludes the upper bound, so Count lets every item be chosen.
+			int number = Random.Range(0, hiddenObjectsList.Count);
 			AddItem(hiddenObjectsList[number]);
 			hiddenObjectsList.RemoveAt(number);
 		}

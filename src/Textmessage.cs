@@ -36,6 +36,7 @@ public class Textmessage : MonoBehaviour {
 
 		hgLocalize = GetComponent<HGLocalize> ();
 		defaultText = hgLocalize.localizationKey;
+		text = galrerel.Language.Get(defaultText);
 	}
 
 	/// <summary>

@@ -15,18 +15,15 @@ static partial class Level1Scene
 
     public static void Create()
     {
-        dungeon = Obj("Dungeon").transform;
-        Add<Cardboard>(Obj("Cardboard"));
-        Rig();
-        Sounds();
+        PlayerRig();
         Waypoints();
-        Inventory();
         Add<Intro>(Obj("Intro"));
         Tutorial();
         Add<GS_Controller>(Obj("GuidingSystem"));
         Add<ScoreController>(Obj("ScoreController"));
         Ambience();
         Hall();
+        Items();
         UniqueIDs();
     }
 
@@ -37,11 +34,21 @@ static partial class Level1Scene
         foreach (Transform t in Resources.FindObjectsOfTypeAll<Transform>())
         {
             GameObject go = t.gameObject;
-            if (go.IsAsset || go.GetComponent<UniqueID>() != null) continue;
+            if (go.GetComponent<UniqueID>() != null) continue;
             if (go.GetComponent<FocusItem>() || go.GetComponent<UseableObject>() || go.GetComponent<HiddenObject>()
                 || go.GetComponent<EventTrigger>() || go.GetComponent<Riddle>() || go.GetComponent<RiddleCondition>())
                 go.AddComponent<UniqueID>().SetID(id++, 1);
         }
+    }
+
+    /// <summary>The Cardboard, the player with head, HUD, eyes and inventory, and the sounds, as every level has them.</summary>
+    public static void PlayerRig()
+    {
+        dungeon = Obj("Dungeon").transform;
+        Add<Cardboard>(Obj("Cardboard"));
+        Rig();
+        Sounds();
+        Inventory();
     }
 
     /// <summary>The player: a rigidbody that walks between waypoints, and the head the Cardboard turns.</summary>
@@ -172,7 +179,7 @@ static partial class Level1Scene
         Animator bagAnimator = bag.AddComponent<Animator>();
         GameObject bagFocus = Box("BagFocus", bag.transform, Vector3.zero, 0.3f);
         Add<GazeEvent_Trigger>(bagFocus, "triggeredObject", hudRoot);
-        Add<FocusItem>(bagFocus, "gazeTime", GazeTime.SHORT, "soundEffect", GlobalSounds.OPENINVENTORY);
+        Add<FocusItem>(bagFocus, "gazeTime", GazeTime.SHORT);
         Add<InventoryBag>(bag, "head", head, "bagOpen", Obj("BagOpen", bag.transform), "bagClose", Obj("BagClose", bag.transform));
         Add<Player>(head.gameObject, "inventory", hudRoot, "inventoryTrigger", bagAnimator);
     }

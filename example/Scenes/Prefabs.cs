@@ -19,6 +19,14 @@ static class Prefabs
         });
         PausePopup = Engine.Asset(null, () => GazePopup("PopupPause", PopupText.PAUSE, false));
         QuitPopup = Engine.Asset(null, () => GazePopup("PopupQuit", PopupText.QUIT, true));
+        Engine.Asset("Prefabs/Dungeon/CollectEffect", () => Obj("CollectEffect"));
+        Engine.Asset("Prefabs/Dungeon/CollectItemEffect", () =>
+        {
+            GameObject effect = Obj("CollectItemEffect");
+            effect.AddComponent<CollectItemEffect>();
+            Box("Image", effect.transform, Vector3.zero, 0.01f).GetComponent<BoxCollider>().enabled = false;
+            return effect;
+        });
         VRCamera = Engine.Asset(null, () =>
         {
             GameObject rig = Obj("VRCamera");

@@ -130,7 +130,7 @@ namespace UnityEngine.UI
 
     public class Image : Graphic { }
 
-    /// <summary>A UI text; a change of its text is printed while it is visible.</summary>
+    /// <summary>A UI text; at the end of a frame a changed text is printed while it is visible.</summary>
     public class Text : Graphic
     {
         string shown = "";
@@ -144,9 +144,8 @@ namespace UnityEngine.UI
             get { return shown; }
             set
             {
-                if (value == shown) return;
                 shown = value ?? "";
-                if (gameObject.activeInHierarchy && !gameObject.isAsset) Engine.Print("Text " + Engine.PathOf(gameObject) + ": \"" + shown + "\"");
+                Engine.TextChanged(this, () => shown);
             }
         }
     }

@@ -22,6 +22,8 @@ namespace UnityEngine
         static List<Invocation> invocations = new List<Invocation>();
         static List<KeyValuePair<Object, float>> doomed = new List<KeyValuePair<Object, float>>();
         static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
+        static readonly Dictionary<Component, Func<string>> changedTexts = new Dictionary<Component, Func<string>>();
+        static readonly Dictionary<Component, string> printedTexts = new Dictionary<Component, string>();
         static int building;
         static int pendingLevel = -1;
         static AsyncOperation pendingAsync;
@@ -56,6 +58,8 @@ namespace UnityEngine
             coroutines = new List<Coroutine>();
             invocations = new List<Invocation>();
             doomed = new List<KeyValuePair<Object, float>>();
+            changedTexts.Clear();
+            printedTexts.Clear();
             building = 0;
             pendingLevel = -1;
             pendingAsync = null;
@@ -188,8 +192,26 @@ namespace UnityEngine
                 if (b.started && b.enabled && !b.destroyed && b.gameObject.activeInHierarchy) Send(b, message);
         }
 
+        internal static void TextChanged(Component text, Func<string> read) { changedTexts[text] = read; }
+
+        /// <summary>Prints each text that changed since it was last printed, while its object is shown.</summary>
+        static void PrintTexts()
+        {
+            foreach (var entry in changedTexts.ToList())
+            {
+                Component c = entry.Key;
+                if (c.destroyed || c.gameObject.isAsset || !c.gameObject.activeInHierarchy) continue;
+                changedTexts.Remove(c);
+                string text = entry.Value(), printed;
+                if (printedTexts.TryGetValue(c, out printed) && printed == text) continue;
+                printedTexts[c] = text;
+                Print("Text " + PathOf(c.gameObject) + ": \"" + text + "\"");
+            }
+        }
+
         static void EndOfFrame()
         {
+            PrintTexts();
             foreach (var entry in doomed.Where(d => d.Value <= Time.time).ToList())
             {
                 doomed.Remove(entry);
@@ -264,7 +286,15 @@ namespace UnityEngine
             if (type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
                 c = (Component)Activator.CreateInstance(type, true);
             else
+            {
+                // No parameterless constructor: the object is made bare and its nearest base
+                // constructor that takes none runs on it, as the engine's serializer does.
                 c = (Component)RuntimeHelpers.GetUninitializedObject(type);
+                Type baseType = type.BaseType;
+                while (baseType.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null)
+                    baseType = baseType.BaseType;
+                baseType.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null).Invoke(c, null);
+            }
             if (!IsEngineType(type)) Serializer.InitFields(c, 0);
             return c;
         }

@@ -210,7 +210,7 @@ namespace UnityEngine
 
     public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
 
-    /// <summary>Text in the world; a change of its text is printed while it is visible.</summary>
+    /// <summary>Text in the world; at the end of a frame a changed text is printed while it is visible.</summary>
     public class TextMesh : Component
     {
         string shown = "";
@@ -229,9 +229,8 @@ namespace UnityEngine
             get { return shown; }
             set
             {
-                if (value == shown) return;
                 shown = value ?? "";
-                if (gameObject.activeInHierarchy && !gameObject.isAsset) Engine.Print("Text " + Engine.PathOf(gameObject) + ": \"" + shown + "\"");
+                Engine.TextChanged(this, () => shown);
             }
         }
     }
