@@ -59,14 +59,26 @@ static partial class Level1Scene
         rig.AddComponent<BoxCollider>().size = Vector3.one * 0.4f;
         rig.AddComponent<WalkSound>();
 
-        GameObject h = Obj("Head", rig.transform);
+        GameObject h = GazeHead("Head", rig.transform);
         head = h.transform;
         h.tag = "MainCamera";
         h.AddComponent<Camera>();
+        Obj("GoldDisplay", head.Find("HUD"), new Vector3(0.4f, 0.3f, 1)).AddComponent<TextMesh>().gameObject.AddComponent<GoldDisplay>();
+
+        GameObject eyes = Obj("Eyes", head, new Vector3(0, 0, 0.1f));
+        Add<EyeController>(eyes, "upperLid", Obj("UpperLid", eyes.transform).transform, "lowerLid", Obj("LowerLid", eyes.transform).transform,
+            "loadingObj", Label("Loading", eyes.transform, "T_LOADING").gameObject, "loadingVRObj", Obj("LoadingVR", eyes.transform),
+            "loadingNOCB", Label("LoadingNoCardboard", eyes.transform, "T_PREPARE_VR").gameObject);
+    }
+
+    /// <summary>A head the Cardboard turns, with the gaze, its particles and crosshair, and the HUD.</summary>
+    public static GameObject GazeHead(string name, Transform parent)
+    {
+        GameObject h = Obj(name, parent);
         h.AddComponent<CardboardHead>();
         h.AddComponent<StereoController>();
 
-        GameObject hud = Obj("HUD", head);
+        GameObject hud = Obj("HUD", h.transform);
         GameObject text = Obj("OnScreenText", hud.transform, new Vector3(0, 0, 1));
         text.AddComponent<MeshRenderer>();
         text.AddComponent<OnScreenText>().fontColor = Color.white;
@@ -75,23 +87,18 @@ static partial class Level1Scene
             "crosshairItem", Material("CrosshairItem"), "crosshairSave", Material("CrosshairSave"));
         Set(crosshair, "meshRenderer", cross.GetComponent<MeshRenderer>());
         Add<HUDController>(hud, "onScreenText", text.GetComponent<OnScreenText>(), "crosshair", crosshair);
-        Obj("GoldDisplay", hud.transform, new Vector3(0.4f, 0.3f, 1)).AddComponent<TextMesh>().gameObject.AddComponent<GoldDisplay>();
 
-        GameObject eyes = Obj("Eyes", head, new Vector3(0, 0, 0.1f));
-        Add<EyeController>(eyes, "upperLid", Obj("UpperLid", eyes.transform).transform, "lowerLid", Obj("LowerLid", eyes.transform).transform,
-            "loadingObj", Label("Loading", eyes.transform, "T_LOADING").gameObject, "loadingVRObj", Obj("LoadingVR", eyes.transform),
-            "loadingNOCB", Label("LoadingNoCardboard", eyes.transform, "T_PREPARE_VR").gameObject);
-
-        GameObject gazeParticles = Obj("GazeParticles", head);
+        GameObject gazeParticles = Obj("GazeParticles", h.transform);
         gazeParticles.AddComponent<ParticleSystem>();
-        GameObject clickParticles = Obj("ClickParticles", head);
+        GameObject clickParticles = Obj("ClickParticles", h.transform);
         clickParticles.AddComponent<ParticleSystem>();
         Add<GazeController>(h, "partSys", gazeParticles.GetComponent<ParticleSystem>(),
             "partClick", clickParticles.GetComponent<ParticleSystem>(), "crosshair", cross);
+        return h;
     }
 
     /// <summary>The level's sound pool, with a clip for every global sound.</summary>
-    static void Sounds()
+    public static void Sounds()
     {
         GameObject audio = Obj("AudioController");
         Transform pool = Obj("Generic Audio Sources", audio.transform).transform;

@@ -44,9 +44,14 @@ static class Prefabs
     /// </summary>
     static GameObject GazePopup(string name, PopupText text, bool toMainMenu)
     {
+        return GazePopup(name, text, popup => toMainMenu ? (PopupEvent)popup.AddComponent<PopupEvent_MainMenu>() : popup.AddComponent<PopupEvent_ResumeGame>());
+    }
+
+    public static GameObject GazePopup(string name, PopupText text, System.Func<GameObject, PopupEvent> addEvent)
+    {
         GameObject popup = Obj(name);
         Add<PopupLocalization>(popup, "textPreset", text);
-        PopupEvent popupEvent = toMainMenu ? (PopupEvent)popup.AddComponent<PopupEvent_MainMenu>() : popup.AddComponent<PopupEvent_ResumeGame>();
+        PopupEvent popupEvent = addEvent(popup);
         Add<PopupController>(popup, "textMesh", Label("Text", popup.transform, null, new Vector3(0, 0.05f, 0.3f)), "popupEvent", popupEvent);
         GazeButton("ButtonYes", popup.transform, PopupButtonType.YES, new Vector3(-0.06f, -0.04f, 0.3f));
         GazeButton("ButtonNo", popup.transform, PopupButtonType.NO, new Vector3(0.06f, -0.04f, 0.3f));

@@ -85,6 +85,32 @@ static class StartMenuScene
             "quitPopup", quit, "analyticsPopup", analytics, "camAnimator", camAnimator, "UIEventSystem", events,
             "title", title.gameObject, "mainMenu", main, "settingsMenu", settings, "infoMenu", howTo,
             "vrCamera", Prefabs.VRCamera, "mainCam", cam);
+
+        GazeMenu();
+    }
+
+    /// <summary>
+    /// The gaze menu behind the player: a sign that asks for a new game and runs the intro, and a
+    /// sign that loads the save, shown only while there is one.
+    /// </summary>
+    static void GazeMenu()
+    {
+        GameObject root = Obj("GazeMenu");
+        GameObject head = Level1Scene.GazeHead("GazeHead", root.transform);
+        Add<InventoryController>(Obj("Inventory", head.transform));
+        head.AddComponent<Player>();
+        Level1Scene.Sounds();
+
+        GameObject popup = Engine.Asset(null, () => Prefabs.GazePopup("PopupGazeNewGame", PopupText.RESTART, popupRoot => popupRoot.AddComponent<PopupEvent_NewGame>()));
+        GameObject wall = Obj("IntroWall", root.transform, new Vector3(0, 1, -6));
+        GameObject newGame = Box("NewGameSign", root.transform, new Vector3(-1, 0, -4));
+        Label("Label", newGame.transform, "T_NEWGAME");
+        Add<FocusItem>(newGame, "gazeTime", GazeTime.LONG, "popup", popup);
+        GameObject load = Box("LoadSign", root.transform, new Vector3(1, 0, -4));
+        Label("Label", load.transform, "T_CONTINUE");
+        Add<FocusItem>(load, "gazeTime", GazeTime.LONG, "usableObjects", new UseableObject[] { load.AddComponent<UO_LoadGame>() });
+        Add<LoadButtonController>(root, "button", load);
+        Add<MainMenuController>(root, "usabelObjectsNewGame", new UseableObject[] { wall.AddComponent<IntroObjectController>(), root.AddComponent<IntroEnd>() });
     }
 
     static GameObject Popup(string name, string textKey)
