@@ -33,4 +33,53 @@ static class World
     }
 
     public static bool Printed(string text) { return Lines.Exists(l => l.Contains(text)); }
+
+    /// <summary>The game from its start, with a fresh data folder.</summary>
+    public static void Start()
+    {
+        Fresh();
+        GameHost.Start();
+    }
+
+    /// <summary>Starts the game again on the data the last run left, as the player does.</summary>
+    public static void Restart()
+    {
+        GameHost.Start();
+    }
+
+    public static void Run(params string[] commands)
+    {
+        foreach (string command in commands) GameHost.Execute(command);
+    }
+
+    /// <summary>A new game in 360 mode from the menu, tutorials off, run until the intro is over.</summary>
+    public static void NewGame(bool tutorial = false)
+    {
+        Start();
+        Run("click AnalyticsNo");
+        if (!tutorial) Run("click ToggleTutorial");
+        Run("click ButtonNewGame", "click Button360", "wait 45");
+        Lines.Clear();
+    }
+
+    public static GameObject Object(string name)
+    {
+        foreach (Transform t in Resources.FindObjectsOfTypeAll<Transform>())
+            if (!t.gameObject.IsAsset && t.name == name) return t.gameObject;
+        throw new ArgumentException("no " + name);
+    }
+
+    public static T Get<T>(string name) { return Object(name).GetComponent<T>(); }
+
+    /// <summary>A script's field, private ones too, as the inspector shows it.</summary>
+    public static object Field(object target, string field)
+    {
+        for (Type t = target.GetType(); t != null; t = t.BaseType)
+        {
+            var f = t.GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public
+                | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
+            if (f != null) return f.GetValue(target);
+        }
+        throw new ArgumentException(target.GetType().Name + " has no " + field);
+    }
 }

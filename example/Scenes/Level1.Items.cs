@@ -65,14 +65,18 @@ static partial class Level1Scene
         Add<FocusItem>(shrine, "gazeTime", GazeTime.SHORT, "blockedByRiddle", true, "blockingTextKey", "T_RIDDLE_SWITCHES_NOCLUE");
     }
 
-    /// <summary>An item to collect: its text shows when it is gazed at, and it goes to the inventory.</summary>
+    /// <summary>
+    /// An item to collect: its text shows when it is gazed at, and it goes to the inventory. An item
+    /// placed in a room is an instance of its prefab, by which a loaded game puts it back.
+    /// </summary>
     public static GameObject Item(string name, Transform parent, Vector3 position, string key, ItemType type)
     {
         GameObject item = Box(name, parent, position, 0.3f);
         Add<HGLocalize>(item, "localizationKey", key);
         item.AddComponent<Textmessage>();
         Add<GazeEvent_HiddenObjectTrigger>(item, "canBeCollected", true, "triggeredObject", item);
-        Add<HiddenObject>(item, "itemName", name, "type", HiddenObjectType.REGULAR, "sfx", GlobalSounds.COLLECT);
+        GameObject prefab = parent == null ? item : Engine.Asset(null, () => Item(name, null, Vector3.zero, key, type));
+        Add<HiddenObject>(item, "itemName", name, "type", HiddenObjectType.REGULAR, "sfx", GlobalSounds.COLLECT, "prefab", prefab);
         Add<InventoryItem>(item, "itemType", type, "myName", name, "item", item);
         Add<FocusItem>(item, "gazeTime", GazeTime.SHORT);
         return item;

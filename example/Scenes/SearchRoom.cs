@@ -10,7 +10,7 @@ static class SearchRoomScene
     public static void Create()
     {
         Level1Scene.PlayerRig();
-        string[] names = { "Sand", "Papyrus", "Cog", "Prisma", "Statue", "KeyBlue" };
+        string[] names = { "Sand", "Papyrus", "Cog", "Prisma", "Statue01", "KeyBlue" };
         Transform room = Obj("Shelves").transform;
         for (int i = 0; i < names.Length; i++)
             Level1Scene.Item(names[i], room, new Vector3(-2.5f + i, 1.2f, 2), "T_ITEM_" + names[i].ToUpperInvariant(), ItemType.SINGLEUSE);
