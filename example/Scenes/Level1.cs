@@ -167,24 +167,24 @@ static partial class Level1Scene
     {
         GameObject inventory = Obj("Inventory", head);
         GameObject hudRoot = Obj("InventoryRoot", rig.transform);
-        GameObject hud = Obj("InventoryHud", hudRoot.transform, new Vector3(0, 0, 0.6f));
+        GameObject hud = Obj("InventoryHud", hudRoot.transform, new Vector3(0, -0.45f, 0.7f));
         for (int i = 0; i < 6; i++)
         {
-            GameObject slot = Box("Slot" + (i + 1), hud.transform, new Vector3(-0.25f + 0.25f * (i % 3), i < 3 ? 0.1f : -0.1f, 0), 0.15f);
+            GameObject slot = Box("Slot" + (i + 1), hud.transform, new Vector3(-0.25f + 0.25f * (i % 3), i < 3 ? 0.15f : -0.15f, 0), 0.15f);
             Box("Image", slot.transform, Vector3.zero, 0.01f).GetComponent<BoxCollider>().enabled = false;
             Add<InventoryItemspot>(slot, "defaultMaterial", Material("EmptySlot"));
             slot.AddComponent<GazeEvent_SelectItem>();
             Add<FocusItem>(slot, "gazeTime", GazeTime.SHORT);
-            GameObject info = Box("Info", slot.transform, new Vector3(0, -0.09f, 0), 0.04f);
+            GameObject info = Box("Info", slot.transform, new Vector3(0, -0.13f, 0), 0.04f);
             info.AddComponent<GazeEvent_GetItemInfo>();
             Add<FocusItem>(info, "gazeTime", GazeTime.LONG);
         }
         Add<InventoryHud>(hud, "ic", inventory.AddComponent<InventoryController>(), "itemCount", 6, "minItems", 6);
         Add<InventoryController>(inventory, "inventoryHud", hudRoot, "maxSize", 6);
 
-        GameObject bag = Obj("Bag", rig.transform, new Vector3(0, -0.9f, 0.5f));
+        GameObject bag = Obj("Bag", rig.transform, new Vector3(0, -0.6f, 0.54f));
         Animator bagAnimator = bag.AddComponent<Animator>();
-        GameObject bagFocus = Box("BagFocus", bag.transform, Vector3.zero, 0.3f);
+        GameObject bagFocus = Box("BagFocus", bag.transform, Vector3.zero, 0.1f);
         Add<GazeEvent_Trigger>(bagFocus, "triggeredObject", hudRoot);
         Add<FocusItem>(bagFocus, "gazeTime", GazeTime.SHORT);
         Add<InventoryBag>(bag, "head", head, "bagOpen", Obj("BagOpen", bag.transform), "bagClose", Obj("BagClose", bag.transform));
