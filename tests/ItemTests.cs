@@ -24,11 +24,11 @@ public class ItemTests
         Assert.False(stick.GetComponent<Collider>().enabled);
         Assert.False(stick.GetComponent<Renderer>().enabled);
         Assert.Contains(AnalyticsController.analyticsInfoQueue, i => i.action == "Items Collected" && i.name == "Stick");
-        Assert.Contains("Text PlayerRig/Head/HUD/OnScreenText: \"A sturdy stick.\"", World.Lines);
+        Assert.Contains("Text PlayerRig/HUD/OnScreenText: \"A sturdy stick.\"", World.Lines);
 
         World.Run("look GoldCoin", "wait 3");
-        Assert.Contains("Text PlayerRig/Head/HUD/OnScreenText: \"Gold +10\"", World.Lines);
-        Assert.Contains("Text PlayerRig/Head/HUD/GoldDisplay: \"10\"", World.Lines);
+        Assert.Contains("Text PlayerRig/HUD/OnScreenText: \"Gold +10\"", World.Lines);
+        Assert.Contains("Text PlayerRig/HUD/GoldDisplay: \"10\"", World.Lines);
         Assert.Equal(10, ScoreController.instance.Score);
         Assert.Equal(new[] { "Stick" }, Items());
     }
@@ -50,7 +50,7 @@ public class ItemTests
         Assert.Equal("Cloth", World.Get<InventoryItemspot>("Slot4").GetItem().name);
         World.Lines.Clear();
         World.Run("look Info", "wait 1.5");
-        Assert.Contains("Text PlayerRig/Head/HUD/OnScreenText: \"A sturdy stick.\"", World.Lines);
+        Assert.Contains("Text PlayerRig/HUD/OnScreenText: \"A sturdy stick.\"", World.Lines);
         World.Run("look 0 0", "wait 0.5");
         Assert.False(Inventory.inventory);
         World.Run("key A");

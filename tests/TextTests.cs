@@ -36,6 +36,6 @@ public class TextTests
     {
         World.NewGame();
         World.Run("look Gate", "wait 2");
-        Assert.Contains("Text PlayerRig/Head/HUD/OnScreenText: \"It's locked.\"", World.Lines);
+        Assert.Contains("Text PlayerRig/HUD/OnScreenText: \"It's locked.\"", World.Lines);
     }
 }

@@ -2,14 +2,17 @@ using UnityEngine;
 using static Build;
 
 /// <summary>
-/// Scene 3, "GameEnd".
+/// Scene 3, "GameEnd": the gold the player found, and a popup back to the menu that ends the saved
+/// game.
 /// </summary>
 static class GameEndScene
 {
     public static void Create()
     {
-        GameObject camera = Obj("Main Camera");
-        camera.tag = "MainCamera";
-        camera.AddComponent<Camera>();
+        Level1Scene.PlayerRig();
+        Label("Score", null, null, new Vector3(0, 2, 3)).gameObject.AddComponent<DisplayScore>();
+        GameObject popup = Prefabs.GazePopup("PopupGameEnd", PopupText.GAMEEND, p => Add<PopupEvent_MainMenu>(p, "gameEnd", true));
+        Object.DestroyImmediate(popup.transform.Find("ButtonNo").gameObject);
+        Set(popup.transform.Find("ButtonYes").GetComponent<PopupButton>(), "buttonType", PopupButtonType.OK);
     }
 }

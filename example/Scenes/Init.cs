@@ -11,14 +11,16 @@ static class InitScene
         GameObject info = Obj("GameInfo");
         Add<GameInfo>(info, "sceneName_StartMenu", GameHost.StartMenu, "sceneName_Level1", GameHost.Level1, "sceneName_GameEnd", GameHost.GameEnd);
 
+        Add<AppInitialization>(Obj("AppInitialization"));
+
         GameObject controller = Obj("GameController");
         Add<GameController>(controller, "Trashcan", Obj("Trashcan", controller.transform).transform,
             "pausePopup", Prefabs.PausePopup, "quitPopup", Prefabs.QuitPopup);
         Add<SaveLoadHandler>(controller);
+        Add<ScoreController>(controller);
 
         Add<SettingsController>(Obj("SettingsController"));
         Add<AudioListenerHandler>(Obj("AudioListenerHandler"), "audioListener", Prefabs.AudioListener);
-        Add<AppInitialization>(Obj("AppInitialization"));
 
         GameObject camera = Obj("Main Camera");
         camera.tag = "MainCamera";

@@ -20,10 +20,10 @@ static partial class Level1Scene
         Add<Intro>(Obj("Intro"));
         Tutorial();
         Add<GS_Controller>(Obj("GuidingSystem"));
-        Add<ScoreController>(Obj("ScoreController"));
         Ambience();
         Hall();
         Items();
+        Riddles();
         UniqueIDs();
     }
 
@@ -63,7 +63,7 @@ static partial class Level1Scene
         head = h.transform;
         h.tag = "MainCamera";
         h.AddComponent<Camera>();
-        Obj("GoldDisplay", head.Find("HUD"), new Vector3(0.4f, 0.3f, 1)).AddComponent<TextMesh>().gameObject.AddComponent<GoldDisplay>();
+        Obj("GoldDisplay", rig.transform.Find("HUD"), new Vector3(0.4f, 0.3f, 1)).AddComponent<TextMesh>().gameObject.AddComponent<GoldDisplay>();
 
         GameObject eyes = Obj("Eyes", head, new Vector3(0, 0, 0.1f));
         Add<EyeController>(eyes, "upperLid", Obj("UpperLid", eyes.transform).transform, "lowerLid", Obj("LowerLid", eyes.transform).transform,
@@ -71,14 +71,17 @@ static partial class Level1Scene
             "loadingNOCB", Label("LoadingNoCardboard", eyes.transform, "T_PREPARE_VR").gameObject);
     }
 
-    /// <summary>A head the Cardboard turns, with the gaze, its particles and crosshair, and the HUD.</summary>
+    /// <summary>
+    /// A head the Cardboard turns, with the gaze, its particles and crosshair; and beside it the HUD,
+    /// which stays with the body, so the player can look across a popup's buttons.
+    /// </summary>
     public static GameObject GazeHead(string name, Transform parent)
     {
         GameObject h = Obj(name, parent);
         h.AddComponent<CardboardHead>();
         h.AddComponent<StereoController>();
 
-        GameObject hud = Obj("HUD", h.transform);
+        GameObject hud = Obj("HUD", parent);
         GameObject text = Obj("OnScreenText", hud.transform, new Vector3(0, 0, 1));
         text.AddComponent<MeshRenderer>();
         text.AddComponent<OnScreenText>().fontColor = Color.white;

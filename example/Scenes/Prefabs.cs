@@ -52,7 +52,7 @@ static class Prefabs
         GameObject popup = Obj(name);
         Add<PopupLocalization>(popup, "textPreset", text);
         PopupEvent popupEvent = addEvent(popup);
-        Add<PopupController>(popup, "textMesh", Label("Text", popup.transform, null, new Vector3(0, 0.05f, 0.3f)), "popupEvent", popupEvent);
+        Add<PopupController>(popup, "textMesh", Label("Text", popup.transform, null, new Vector3(0, 0.05f, 0.3f)), "popupEvent", popupEvent, "destroyDelay", 3f);
         GazeButton("ButtonYes", popup.transform, PopupButtonType.YES, new Vector3(-0.06f, -0.04f, 0.3f));
         GazeButton("ButtonNo", popup.transform, PopupButtonType.NO, new Vector3(0.06f, -0.04f, 0.3f));
         return popup;
