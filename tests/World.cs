@@ -62,6 +62,13 @@ static class World
         Lines.Clear();
     }
 
+    /// <summary>Walks from WP_0 to WP_2, and on along the route to WP_4.</summary>
+    public static void WalkToWaypoint(int waypoint)
+    {
+        Run("look Connector_0_1", "wait 3.5", "look Connector_1_2", "wait 3.5");
+        if (waypoint == 4) Run("look Connector_2_3", "wait 8");
+    }
+
     public static GameObject Object(string name)
     {
         foreach (Transform t in Resources.FindObjectsOfTypeAll<Transform>())
