@@ -330,6 +330,7 @@ public class HUDController : MonoBehaviour {
             yield return new WaitForSeconds(0.5f);
             if (!showText && stackedMessages.Count > 0) {
                 text = stackedMessages[0];
+                onScreenText.UpdateText(text, 30);
                 displayTime = displayTimes[0];
                 stackedMessages.RemoveAt(0);
                 displayTimes.RemoveAt(0);

@@ -52,13 +52,14 @@ static class World
         foreach (string command in commands) GameHost.Execute(command);
     }
 
-    /// <summary>A new game in 360 mode from the menu, tutorials off, run until the intro is over.</summary>
-    public static void NewGame(bool tutorial = false)
+    /// <summary>A new game in 360 mode from the menu, tutorials and hints off, run until the intro is over.</summary>
+    public static void NewGame(bool tutorial = false, bool hints = false, float wait = 45)
     {
         Start();
         Run("click AnalyticsNo");
         if (!tutorial) Run("click ToggleTutorial");
-        Run("click ButtonNewGame", "click Button360", "wait 45");
+        if (hints) Run("click ToggleHints");
+        Run("click ButtonNewGame", "click Button360", "wait " + wait);
         Lines.Clear();
     }
 

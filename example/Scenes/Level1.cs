@@ -18,12 +18,12 @@ static partial class Level1Scene
         PlayerRig();
         Waypoints();
         Add<Intro>(Obj("Intro"));
-        Tutorial();
-        Add<GS_Controller>(Obj("GuidingSystem"));
         Ambience();
         Hall();
         Items();
         Riddles();
+        Tutorial();
+        Hints();
         UniqueIDs();
     }
 
@@ -194,12 +194,4 @@ static partial class Level1Scene
         Add<Player>(head.gameObject, "inventory", hudRoot, "inventoryTrigger", bagAnimator);
     }
 
-    /// <summary>The tutorial: its tasks are its children, run in order; the room's items are blocked while it runs.</summary>
-    static void Tutorial()
-    {
-        GameObject tutorial = Obj("Tutorial");
-        GameObject wait = Obj("TaskWait", tutorial.transform);
-        Add<TS_Task>(wait, "type", TutorialTaskType.WAIT, "waitTime", 3f, "textKey", "T_TUT_01", "description", "TaskWait");
-        Add<TS_Controller>(tutorial, "tasks", new List<GameObject> { wait }, "room", dungeon.gameObject);
-    }
 }
