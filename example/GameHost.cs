@@ -14,7 +14,10 @@ public static class GameHost
 {
     public const string Init = "Init", StartMenu = "StartMenu", Level1 = "Level1", GameEnd = "GameEnd", SearchRoom = "SearchRoom";
 
-    /// <summary>Starts the game as the player does: the first scene, then the splash screen moves on to the menu.</summary>
+    /// <summary>
+    /// Starts the game as the player does: the first scene, then, as the splash screen does, the menu;
+    /// whenever the first scene loads again, the menu follows it.
+    /// </summary>
     public static void Start()
     {
         Engine.Reset();
@@ -24,9 +27,12 @@ public static class GameHost
         Engine.AddScene(Level1, Level1Scene.Create);
         Engine.AddScene(GameEnd, GameEndScene.Create);
         Engine.AddScene(SearchRoom, SearchRoomScene.Create);
+        Engine.LevelLoaded = level =>
+        {
+            if (level == 0) Application.LoadLevel(1);
+        };
         Engine.LoadLevel(0);
         Engine.Frame();
-        Application.LoadLevel(1);
         Engine.Run(0.1f);
     }
 

@@ -46,7 +46,7 @@ public class ConnectionController : MonoBehaviour
 		
 		yield return new WaitForSeconds(2f);
 		
-		if(ping.time < 2)
+		if(ping.time >= 0 && ping.time < 2)
 			{
 				internetConnected = true;
 				Debug.Log("Internet connected!");

@@ -166,7 +166,7 @@ public class SettingsController : MonoBehaviour {
             RenderSettings.ambientLight = new Color(0f, 0f, 0f, 1f);
             yield return new WaitForSeconds(0.5f);
 
-            Cardboard cb = FindObjectOfType<Cardboard>();
+            Cardboard cb = cardboard = FindObjectOfType<Cardboard>();
 
             if (cb != null) {
                 cb.VRModeEnabled = cardboardMode;

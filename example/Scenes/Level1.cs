@@ -24,6 +24,7 @@ static partial class Level1Scene
         Riddles();
         Tutorial();
         Hints();
+        Options();
         UniqueIDs();
     }
 

@@ -152,7 +152,9 @@ namespace UnityEngine
         public static void LogException(Exception exception)
         {
             string at = exception.StackTrace?.Split('\n').FirstOrDefault()?.Trim();
-            Engine.Print("Exception: " + exception.GetType().Name + ": " + exception.Message + (at == null ? "" : " " + at));
+            string message = exception.GetType().Name + ": " + exception.Message;
+            for (Exception inner = exception.InnerException; inner != null; inner = inner.InnerException) message += " <- " + inner.Message;
+            Engine.Print("Exception: " + message + (at == null ? "" : " " + at));
         }
 
         public static void DrawLine(Vector3 start, Vector3 end) { }

@@ -28,6 +28,9 @@ namespace UnityEngine
         static int pendingLevel = -1;
         static AsyncOperation pendingAsync;
 
+        /// <summary>Called with a scene's index once it has loaded, for the host's part that follows.</summary>
+        public static Action<int> LevelLoaded;
+
         /// <summary>Where everything the player sees and hears goes, a line each.</summary>
         public static Action<string> Output = Console.WriteLine;
 
@@ -53,6 +56,7 @@ namespace UnityEngine
             foreach (Object asset in assets.Values) asset.destroyed = true;
             scenes.Clear();
             assets.Clear();
+            LevelLoaded = null;
             objects = new List<GameObject>();
             components = new List<Component>();
             coroutines = new List<Coroutine>();
@@ -118,10 +122,11 @@ namespace UnityEngine
             scene.build();
             building--;
             foreach (Component c in components.Skip(firstNew).ToList()) WakeIfReady(c);
-            if (first) return;
-            foreach (Component c in components.ToList())
-                if (c is MonoBehaviour && c.awoken && !c.destroyed && c.gameObject.activeInHierarchy && !c.gameObject.isAsset)
-                    Send(c, "OnLevelWasLoaded", index);
+            if (!first)
+                foreach (Component c in components.ToList())
+                    if (c is MonoBehaviour && c.awoken && !c.destroyed && c.gameObject.activeInHierarchy && !c.gameObject.isAsset)
+                        Send(c, "OnLevelWasLoaded", index);
+            LevelLoaded?.Invoke(index);
         }
 
         internal static int SceneIndex(string name)

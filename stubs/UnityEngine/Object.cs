@@ -76,7 +76,9 @@ namespace UnityEngine
         public bool IsAsset { get { return isAsset; } }
         bool active = true;
 
-        public Transform transform { get; private set; }
+        readonly Transform ownTransform;
+
+        public Transform transform { get { return ownTransform; } }
         public string tag = "Untagged";
         public int layer;
 
@@ -86,7 +88,7 @@ namespace UnityEngine
         {
             this.name = name;
             Engine.Register(this);
-            transform = (Transform)AddComponentQuiet(typeof(Transform));
+            ownTransform = (Transform)AddComponentQuiet(typeof(Transform));
         }
 
         public GameObject(string name, params Type[] components) : this(name)
@@ -114,7 +116,7 @@ namespace UnityEngine
         internal Component AddComponentQuiet(Type type)
         {
             Component c = Engine.CreateComponent(type);
-            c.gameObject = this;
+            c.owner = this;
             components.Add(c);
             Engine.Register(c);
             return c;
@@ -211,7 +213,9 @@ namespace UnityEngine
     {
         internal bool awoken;
 
-        public GameObject gameObject { get; internal set; }
+        internal GameObject owner;
+
+        public GameObject gameObject { get { return owner; } }
 
         public Transform transform { get { return gameObject.transform; } }
 
