@@ -22,7 +22,7 @@ static class World
         Environment.SetEnvironmentVariable("UNITY_PING_HOST", "127.0.0.1");
     }
 
-    /// <summary>An empty world and data folder.</summary>
+    /// <summary>An empty world and data folder, and the analytics' static state as a new process has it.</summary>
     public static void Fresh()
     {
         Engine.Reset();
@@ -30,6 +30,9 @@ static class World
         Directory.CreateDirectory(DataPath);
         Lines.Clear();
         Engine.Output = Lines.Add;
+        AnalyticsController.useAnalytics = false;
+        AnalyticsController.analyticsInfoQueue.Clear();
+        AnalyticsController.analyticsContainer = null;
     }
 
     public static bool Printed(string text) { return Lines.Exists(l => l.Contains(text)); }
