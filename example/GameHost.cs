@@ -92,7 +92,7 @@ public static class GameHost
                 Engine.Frame();
                 break;
             case "send":
-                Send(Find(Arg(args, 0)), Arg(args, 1), args.Length > 2 ? string.Join(" ", args.Skip(2)) : null);
+                Send(Find(Arg(args, 0)), Arg(args, 1), args.Skip(2).ToArray());
                 Engine.Frame();
                 break;
             case "show":
@@ -214,21 +214,29 @@ public static class GameHost
         Engine.Frame();
     }
 
-    /// <summary>Calls a script's method by name, as an animation event or an editor button does.</summary>
-    static void Send(GameObject target, string method, string arg)
+    /// <summary>
+    /// Calls a script's method by name, as an animation event or an editor button does; a method that
+    /// takes one text gets all the words.
+    /// </summary>
+    static void Send(GameObject target, string method, string[] args)
     {
         foreach (MonoBehaviour script in target.GetComponents<MonoBehaviour>())
         {
             MethodInfo found = script.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-                .Where(m => m.Name == method && m.GetParameters().Length == (arg == null ? 0 : 1))
+                .Where(m => m.Name == method && (m.GetParameters().Length == args.Length
+                    || args.Length > 1 && m.GetParameters().Length == 1 && m.GetParameters()[0].ParameterType == typeof(string)))
                 .OrderBy(m => m.GetParameters().Length == 1 && m.GetParameters()[0].ParameterType == typeof(string) ? 1 : 0)
                 .FirstOrDefault();
             if (found == null) continue;
-            object[] values = arg == null ? null : new[] { Convert(arg, found.GetParameters()[0].ParameterType) };
+            ParameterInfo[] parameters = found.GetParameters();
+            object[] values = parameters.Length == args.Length
+                ? parameters.Select((p, i) => Convert(args[i], p.ParameterType)).ToArray()
+                : new object[] { string.Join(" ", args) };
             try
             {
                 object result = found.Invoke(script, values);
                 if (result is System.Collections.IEnumerator routine) script.StartCoroutine(routine);
+                else if (result != null) Engine.Print(method + ": " + Describe(result));
             }
             catch (TargetInvocationException e)
             {

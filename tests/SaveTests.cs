@@ -102,7 +102,7 @@ public class SaveTests
         Object.DestroyImmediate(World.Get<UniqueID>("Sack"));
         World.Run("wait 25");
         Assert.Equal(DoorState.OPEN, World.Get<Chest>("Cupboard").chestState);
-        Assert.False(World.Printed("Exception"));
+        Assert.False(World.Printed("Exception"), string.Join("\n", World.Lines.FindAll(l => l.Contains("Exception"))));
         World.Run("send GameController SaveGame");
         Assert.True(World.Printed("Sack has no unique ID"));
     }

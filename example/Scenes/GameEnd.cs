@@ -11,6 +11,7 @@ static class GameEndScene
     {
         Level1Scene.PlayerRig();
         Label("Score", null, null, new Vector3(0, 2, 3)).gameObject.AddComponent<DisplayScore>();
+        Obj("Heartbeat").AddComponent<binIchDa>();
         GameObject popup = Prefabs.GazePopup("PopupGameEnd", PopupText.GAMEEND, p => Add<PopupEvent_MainMenu>(p, "gameEnd", true));
         Object.DestroyImmediate(popup.transform.Find("ButtonNo").gameObject);
         Set(popup.transform.Find("ButtonYes").GetComponent<PopupButton>(), "buttonType", PopupButtonType.OK);

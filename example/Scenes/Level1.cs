@@ -25,6 +25,7 @@ static partial class Level1Scene
         Tutorial();
         Hints();
         Options();
+        Effects();
         UniqueIDs();
     }
 
@@ -90,6 +91,7 @@ static partial class Level1Scene
         Crosshair crosshair = Add<Crosshair>(cross, "crosshairNormal", Material("CrosshairNormal"),
             "crosshairItem", Material("CrosshairItem"), "crosshairSave", Material("CrosshairSave"));
         Set(crosshair, "meshRenderer", cross.GetComponent<MeshRenderer>());
+        hud.AddComponent<FpsDisplay>();
         Add<HUDController>(hud, "onScreenText", text.GetComponent<OnScreenText>(), "crosshair", crosshair);
 
         GameObject gazeParticles = Obj("GazeParticles", h.transform);

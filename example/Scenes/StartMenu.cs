@@ -17,6 +17,7 @@ static class StartMenuScene
         Animator camAnimator = camera.AddComponent<Animator>();
         camAnimator.enabled = false;
 
+        Obj("DeviceRotation", camera.transform).AddComponent<CompensateDeviceDefaultRotation>();
         GameObject eyes = Obj("Eyes", camera.transform, new Vector3(0, 0, 0.3f));
         GameObject loadingVR = Obj("LoadingVR", eyes.transform);
         Add<Frameanimation>(loadingVR, "frames", new[] { Material("VRFrame1"), Material("VRFrame2") },

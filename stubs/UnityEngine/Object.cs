@@ -47,7 +47,9 @@ namespace UnityEngine
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject ?? (target as Component)?.gameObject;
-            if (go != null) go.transform.root.gameObject.persistent = true;
+            if (go == null) return;
+            if (go.transform.parent != null) Debug.LogWarning("DontDestroyOnLoad only works for root GameObjects or components on root GameObjects.");
+            else go.persistent = true;
         }
 
         public static Object Instantiate(Object original) { return Engine.Instantiate(original, null, null); }

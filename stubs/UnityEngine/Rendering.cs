@@ -89,9 +89,9 @@ namespace UnityEngine
         {
             get
             {
-                if (!instanced && shared != null)
+                if (!instanced)
                 {
-                    shared = new Material(shared);
+                    shared = shared == null ? new Material { name = "Default-Material" } : new Material(shared);
                     instanced = true;
                 }
                 return shared;
