@@ -21,7 +21,7 @@ static partial class Level1Scene
             source.loop = true;
         }
         crackle.AddComponent<AudioSourceController>();
-        GameObject fire = Obj("TorchFire", fx, new Vector3(4, 2.2f, 5));
+        GameObject fire = Obj("TorchFire", fx, new Vector3(4, 2.2f, 9));
         Obj("Flames", fire.transform).AddComponent<ParticleSystem>().emissionRate = 40;
         Obj("Sparks", fire.transform).AddComponent<ParticleSystem>().emissionRate = 8;
         fire.AddComponent<ParticleController>();
