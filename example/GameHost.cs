@@ -187,7 +187,7 @@ public static class GameHost
     /// <summary>A tap on a UI element: pointer down, its Button or Toggle action, pointer up.</summary>
     static void Click(GameObject target)
     {
-        if (!target.activeInHierarchy) throw new CommandError(target.name + " is not shown");
+        if (!target.activeInHierarchy || Hidden(target.transform)) throw new CommandError(target.name + " is not shown");
         Selectable selectable = target.GetComponent<Selectable>();
         if (selectable == null) throw new CommandError(target.name + " is no button or toggle");
         ExecuteEvents.Pointer(target, true);
@@ -199,6 +199,17 @@ public static class GameHost
         }
         ExecuteEvents.Pointer(target, false);
         Engine.Frame();
+    }
+
+    /// <summary>Inside a popup whose animation has it hidden, as the menu's popups are while showPopup is off.</summary>
+    static bool Hidden(Transform t)
+    {
+        for (; t != null; t = t.parent)
+        {
+            Animator animator = t.GetComponent<Animator>();
+            if (animator != null && t.name.StartsWith("Popup") && !animator.GetBool("showPopup")) return true;
+        }
+        return false;
     }
 
     /// <summary>A drag of a slider's handle to a value.</summary>

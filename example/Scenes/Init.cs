@@ -21,7 +21,6 @@ static class InitScene
 
         Add<SettingsController>(Obj("SettingsController"));
         Add<AudioListenerHandler>(Obj("AudioListenerHandler"), "audioListener", Prefabs.AudioListener);
-        Obj("VolumeHandler").AddComponent<VolumeHandler>();
         Obj("AudioListenerInstance").AddComponent<AudioListenerInstance>();
         Add<ExpensionFileController>(Obj("ExpensionFileController"), "useExpensionFile", true);
 

@@ -27,6 +27,7 @@ static class StartMenuScene
             "loadingNOCB", Label("LoadingNoCardboard", eyes.transform, "T_PREPARE_VR").gameObject);
 
         GameObject menu = Obj("StartMenuController");
+        Obj("VolumeHandler").AddComponent<VolumeHandler>();
         GameObject events = Obj("EventSystem");
         events.AddComponent<EventSystem>();
         menu.AddComponent<TouchInputController>();
