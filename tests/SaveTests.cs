@@ -60,9 +60,12 @@ public class SaveTests
         Gaze("Chest", 3);
         World.Run("wait 4", "send GameController SaveGame");
 
-        Continue();
-        Assert.True(World.Get<Intro>("Intro").skipIntro);
+        World.Restart();
+        World.Run("click ButtonContinue", "click Button360", "wait 7");
         Assert.Equal(RiddleState.SOLVED, World.Get<Riddle>("RiddleTwoSwitches").riddleState);
+        Assert.True(World.Get<AudioSource>("BridgeSound").mute);
+        World.Run("wait 23");
+        Assert.True(World.Get<Intro>("Intro").skipIntro);
         Assert.Equal(3.6f, World.Object("Door").transform.position.y, 1);
         Chest chest = World.Get<Chest>("Chest");
         Assert.Equal(DoorState.OPEN, chest.chestState);

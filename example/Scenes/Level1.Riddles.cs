@@ -48,6 +48,7 @@ static partial class Level1Scene
         GameObject twoSwitches = Obj("RiddleTwoSwitches", hall);
         Add<HGLocalize>(twoSwitches, "localizationKey", "T_SWITCH_OPENBRIDGELEDGE");
         twoSwitches.AddComponent<Textmessage>();
+        Obj("BridgeSound", twoSwitches.transform).AddComponent<AudioSource>().clip = Clip("bridge_lowers", 3);
         GameObject solvedLight = Obj("SolvedLight", twoSwitches.transform);
         solvedLight.AddComponent<Light>();
         solvedLight.SetActive(false);
