@@ -30,12 +30,7 @@ namespace UnityEngine.EventSystems
 {
     public class EventSystem : MonoBehaviour { }
 
-    public class BaseEventData { }
-
-    public class PointerEventData : BaseEventData
-    {
-        public Vector2 position;
-    }
+    public class PointerEventData { }
 
     public interface IEventSystemHandler { }
 
@@ -54,7 +49,7 @@ namespace UnityEngine.EventSystems
         /// <summary>Hands a pointer press or release to every handler on the object, as the event system does.</summary>
         public static void Pointer(GameObject target, bool down)
         {
-            var data = new PointerEventData { position = Input.mousePosition };
+            var data = new PointerEventData();
             foreach (IEventSystemHandler handler in target.GetComponents<IEventSystemHandler>())
             {
                 if (down && handler is IPointerDownHandler d) d.OnPointerDown(data);
@@ -127,8 +122,6 @@ namespace UnityEngine.UI
     {
         public Color color = Color.white;
     }
-
-    public class Image : Graphic { }
 
     /// <summary>A UI text; at the end of a frame a changed text is printed while it is visible.</summary>
     public class Text : Graphic

@@ -7,15 +7,13 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform { OSXEditor, WindowsEditor, LinuxPlayer, Android, IPhonePlayer }
+    public enum RuntimePlatform { LinuxPlayer, Android }
 
-    public enum SystemLanguage { English, German, French, Spanish, Italian, Japanese, Thai, Unknown }
+    public enum SystemLanguage { English, German, French, Spanish, Italian, Japanese, Thai }
 
     public static class Application
     {
         public static string loadedLevelName { get; internal set; } = "";
-
-        public static int loadedLevel { get { return Engine.loadedLevel; } }
 
         public static bool isPlaying { get { return true; } }
 
@@ -40,8 +38,6 @@ namespace UnityEngine
 
         public static void LoadLevel(string name) { Engine.RequestLevel(Engine.SceneIndex(name)); }
 
-        public static AsyncOperation LoadLevelAsync(int index) { return Engine.RequestLevelAsync(index); }
-
         public static AsyncOperation LoadLevelAsync(string name) { return Engine.RequestLevelAsync(Engine.SceneIndex(name)); }
 
         public static void OpenURL(string url) { Engine.Print("URL: " + url); }
@@ -63,8 +59,6 @@ namespace UnityEngine
 
         public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
 
-        public static float realtimeSinceStartup { get { return time; } }
-
         internal static void Advance()
         {
             deltaTime = fixedDeltaTime;
@@ -79,12 +73,12 @@ namespace UnityEngine
         }
     }
 
-    public enum KeyCode { None, Backspace, Escape, A, LeftAlt, Space, Return }
+    public enum KeyCode { None, Backspace, Escape, A, LeftAlt }
 
     /// <summary>Input the host feeds: a key or button pressed before a frame reads as down in it, released after.</summary>
     public static class Input
     {
-        static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
         static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
         static bool mouseHeld, mouseDown, mouseUp;
 
@@ -93,10 +87,6 @@ namespace UnityEngine
         public static bool GetKey(KeyCode key) { return held.Contains(key); }
 
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
-
-        public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
-
-        public static bool GetMouseButton(int button) { return button == 0 && mouseHeld; }
 
         public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
 
@@ -111,7 +101,7 @@ namespace UnityEngine
         public static void SetKey(KeyCode key, bool pressed)
         {
             if (pressed && held.Add(key)) down.Add(key);
-            if (!pressed && held.Remove(key)) up.Add(key);
+            if (!pressed) held.Remove(key);
         }
 
         public static void SetMouseButton(bool pressed, Vector3 position)
@@ -127,7 +117,6 @@ namespace UnityEngine
         internal static void EndFrame()
         {
             down.Clear();
-            up.Clear();
             mouseDown = mouseUp = false;
             Cardboard.ClearTrigger();
         }
@@ -156,10 +145,6 @@ namespace UnityEngine
             for (Exception inner = exception.InnerException; inner != null; inner = inner.InnerException) message += " <- " + inner.Message;
             Engine.Print("Exception: " + message + (at == null ? "" : " " + at));
         }
-
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
     }
 
     public class TextAsset : Object
@@ -201,7 +186,6 @@ namespace UnityEngine
     public static class SleepTimeout
     {
         public const int NeverSleep = -1;
-        public const int SystemSetting = -2;
     }
 
     public static class RenderSettings

@@ -34,11 +34,11 @@ namespace UnityEngine
         /// <summary>Where everything the player sees and hears goes, a line each.</summary>
         public static Action<string> Output = Console.WriteLine;
 
-        public static int frameCount { get; private set; }
+        internal static int frameCount { get; private set; }
 
         public static bool quit { get; internal set; }
 
-        public static int loadedLevel { get; private set; } = -1;
+        internal static int loadedLevel { get; private set; } = -1;
 
         public static void Print(string line) { Output?.Invoke(line); }
 
@@ -386,7 +386,7 @@ namespace UnityEngine
         }
 
         /// <summary>Calls a message by name on a script, as the engine does; false when it has none.</summary>
-        public static bool Send(Component target, string name, params object[] args)
+        internal static bool Send(Component target, string name, params object[] args)
         {
             MethodInfo method = FindMessage(target.GetType(), name);
             if (method == null) return false;

@@ -143,11 +143,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 
-        public Component GetComponent(string type)
-        {
-            return components.FirstOrDefault(c => !c.destroyed && c.GetType().Name == type);
-        }
-
         public T[] GetComponents<T>()
         {
             return components.Where(c => !c.destroyed && c is T).Cast<T>().ToArray();
@@ -185,11 +180,7 @@ namespace UnityEngine
 
         public bool CompareTag(string tag) { return this.tag == tag; }
 
-        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-
         public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
-
-        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
 
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
@@ -229,8 +220,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 
-        public Component GetComponent(string type) { return gameObject.GetComponent(type); }
-
         public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
 
         public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
@@ -245,11 +234,7 @@ namespace UnityEngine
 
         public bool CompareTag(string tag) { return gameObject.CompareTag(tag); }
 
-        public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
-
         public void SendMessage(string methodName, SendMessageOptions options) { gameObject.SendMessage(methodName, options); }
-
-        public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
 
         public void SendMessage(string methodName, object value, SendMessageOptions options) { gameObject.SendMessage(methodName, value, options); }
     }
@@ -268,8 +253,6 @@ namespace UnityEngine
                 if (awoken && gameObject.activeInHierarchy) Engine.Send(this, value ? "OnEnable" : "OnDisable");
             }
         }
-
-        public bool isActiveAndEnabled { get { return isEnabled && gameObject.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour
@@ -288,11 +271,6 @@ namespace UnityEngine
 
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.Invoke(this, methodName, time, repeatRate); }
 
-        public void CancelInvoke() { Engine.CancelInvoke(this, null); }
-
-        public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public class YieldInstruction { }

@@ -11,7 +11,6 @@ namespace UnityEngine
         public Collider collider { get; internal set; }
         public Vector3 point { get; internal set; }
         public float distance { get; internal set; }
-        public Transform transform { get { return collider == null ? null : collider.transform; } }
     }
 
     public class Collider : Component
@@ -108,9 +107,7 @@ namespace UnityEngine
 
     public class Rigidbody : Component
     {
-        public bool isKinematic;
         public bool useGravity = true;
-        public Vector3 velocity;
 
         public Vector3 position { get { return transform.position; } set { transform.position = value; } }
 
@@ -140,13 +137,6 @@ namespace UnityEngine
                 }
             }
             return found;
-        }
-
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, float.MaxValue); }
-
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
-        {
-            return Raycast(new Ray(origin, direction), out hitInfo, maxDistance);
         }
 
         /// <summary>Sends OnTriggerEnter to both sides when a rigidbody's collider starts to overlap a trigger.</summary>
