@@ -248,23 +248,12 @@ namespace UnityEngine
             return objects.Where(g => !g.destroyed && !g.isAsset).ToList();
         }
 
+        /// <summary>The live components of a type: those of active objects, or with inactive ones and prefabs too.</summary>
         internal static IEnumerable<Object> FindObjects(Type type, bool includeInactive)
         {
-            if (type == typeof(GameObject) || type == typeof(Object) && includeInactive)
-            {
-                var all = includeInactive ? objects.Concat(AllAssetObjects()) : LiveObjects().Where(g => g.activeInHierarchy);
-                IEnumerable<Object> found = all.Where(g => !g.destroyed);
-                if (type == typeof(GameObject)) return found.ToList();
-                return found.Concat(components.Where(c => !c.destroyed)).ToList();
-            }
             return components.Where(c => !c.destroyed && type.IsInstanceOfType(c)
                     && (includeInactive || !c.gameObject.isAsset && c.gameObject.activeInHierarchy))
                 .Cast<Object>().ToList();
-        }
-
-        static IEnumerable<GameObject> AllAssetObjects()
-        {
-            return components.Where(c => c is Transform && c.gameObject.isAsset).Select(c => c.gameObject);
         }
 
         internal static GameObject FindGameObject(string path)
@@ -501,7 +490,7 @@ namespace UnityEngine
 
         // ---- instantiation ----
 
-        internal static Object Instantiate(Object original, Vector3? position, Quaternion? rotation)
+        internal static Object Instantiate(Object original)
         {
             GameObject source = original as GameObject ?? ((Component)original).gameObject;
             var map = new Dictionary<object, object>();
@@ -511,8 +500,6 @@ namespace UnityEngine
                 if (pair.Key is Component from && !(from is Transform)) Serializer.CopyFields(from, (Component)pair.Value, map);
             building--;
             copy.name = source.name + "(Clone)";
-            if (position.HasValue) copy.transform.position = position.Value;
-            if (rotation.HasValue) copy.transform.rotation = rotation.Value;
             foreach (Component c in copy.GetComponentsInChildren<Component>(true)) WakeIfReady(c);
             return (Object)map[original];
         }

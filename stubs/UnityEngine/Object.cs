@@ -52,14 +52,9 @@ namespace UnityEngine
             else go.persistent = true;
         }
 
-        public static Object Instantiate(Object original) { return Engine.Instantiate(original, null, null); }
+        public static Object Instantiate(Object original) { return Engine.Instantiate(original); }
 
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            return Engine.Instantiate(original, position, rotation);
-        }
-
-        public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Instantiate(original, null, null); }
+        public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Instantiate(original); }
 
         public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 
