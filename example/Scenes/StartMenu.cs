@@ -123,8 +123,13 @@ static class StartMenuScene
         return popup;
     }
 
+    /// <summary>A menu button, which plays the button sound before its action.</summary>
     static Button Button(Transform parent, string name, string key, System.Action onClick)
     {
-        return Build.Button(name, parent, key, onClick);
+        return Build.Button(name, parent, key, () =>
+        {
+            AudioControllerMenu.instance.PlayButtonSoundPressed();
+            onClick();
+        });
     }
 }
