@@ -47,7 +47,7 @@ public static class GameHost
         {
             Run(words[0].ToLowerInvariant(), words.Skip(1).ToArray());
         }
-        catch (CommandError e)
+        catch (Exception e) when (e is CommandError || e is FormatException || e is ArgumentException || e is OverflowException)
         {
             Engine.Print("? " + e.Message);
         }
