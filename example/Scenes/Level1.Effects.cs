@@ -41,14 +41,14 @@ static partial class Level1Scene
         gongSound.clip = Clip("gong", 3);
         Add<FocusItem>(gong, "gazeTime", GazeTime.LONG, "usableObjects", new UseableObject[] { Add<TriggerSound>(gong, "audioSource", gongSound, "delay", 0.5f) });
 
-        GameObject passage = GameObject.Find("SecretPassage") ?? World("SecretPassage");
+        GameObject passage = World("SecretPassage");
         AudioSource grind = passage.AddComponent<AudioSource>();
         grind.clip = Clip("stone_grind", 2);
         grind.playOnAwake = false;
         passage.AddComponent<PlaySound>();
         passage.transform.localScale = new Vector3(1, 2, 0.5f);
         Add<FadeObject>(passage, "delay", 0.5f, "speed", 0.1f);
-        Add<LightHint>(GameObject.Find("LeverLight") ?? World("LeverLight"), "delay", 0.2f, "speed", 5f);
+        Add<LightHint>(World("LeverLight"), "delay", 0.2f, "speed", 5f);
         World("LeverLight").GetComponent<Light>().spotAngle = 40;
 
         Add<WaterAlphaHandler>(Box("Water", fx, new Vector3(4, 0.1f, 11), 0.1f), "waterAlpha", 0.6f);
