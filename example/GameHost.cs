@@ -184,7 +184,7 @@ public static class GameHost
         Engine.Frame();
     }
 
-    /// <summary>A tap on a UI element: pointer down, its Button or Toggle action, pointer up.</summary>
+    /// <summary>A tap on a UI element: pointer down, then, as Unity's input module sends them, pointer up and its Button or Toggle action.</summary>
     static void Click(GameObject target)
     {
         if (!target.activeInHierarchy || Hidden(target.transform)) throw new CommandError(target.name + " is not shown");
@@ -192,12 +192,12 @@ public static class GameHost
         if (selectable == null) throw new CommandError(target.name + " is no button or toggle");
         ExecuteEvents.Pointer(target, true);
         Engine.Frame();
+        ExecuteEvents.Pointer(target, false);
         if (selectable.interactable)
         {
             if (selectable is Button button) button.onClick.Invoke();
             if (selectable is Toggle toggle) toggle.isOn = !toggle.isOn;
         }
-        ExecuteEvents.Pointer(target, false);
         Engine.Frame();
     }
 

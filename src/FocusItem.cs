@@ -384,6 +384,13 @@ public class FocusItem : MonoBehaviour
 				{
 					AudioController.instance.PlaySoundGeneric(GlobalSounds.CLICK);
 				}
+				// Only one popup exists at a time, made once per gaze; the popup clears the
+				// reference through ClosePopup.
+				if (popup != null && currentPopup == null)
+				{
+					currentPopup = Instantiate(popup);
+					currentPopup.GetComponent<PopupController>().focusItem = this;
+				}
 			}
 		}
 		else
@@ -394,12 +401,6 @@ public class FocusItem : MonoBehaviour
 			GetComponent<Switch>().RiddleError();
 			return;
 		}
-        // Only one popup exists at a time; the popup clears the reference through ClosePopup.
-        if (popup != null && currentPopup == null)
-        {
-            currentPopup = Instantiate(popup);
-            currentPopup.GetComponent<PopupController>().focusItem = this;
-        }
     }
 
 	private IEnumerator InfiniteGaze()

@@ -477,7 +477,7 @@ public class StartMenuController : MonoBehaviour
     }
     public void ButtonUp()
     {
-        allowSwipe = true;
+        allowSwipe = menuPopupState == MenuPopupState.NoPopup;
         TouchInputController.instance.ButtonRelease();
     }
     #endregion

@@ -15,7 +15,7 @@ public class StartMenuTests
     {
         World.Start();
         Assert.True(Shows("PopupAnalytics"));
-        World.Run("swipe left");
+        World.Run("swipe left", "click AnalyticsPrivacy", "swipe left");
         Assert.Equal(MenuState.Main, Page());
         World.Run("click AnalyticsNo");
         Assert.False(Shows("PopupAnalytics"));
@@ -86,8 +86,10 @@ public class StartMenuTests
     {
         World.NewGame();
         World.Restart();
-        World.Run("click ButtonNewGame");
+        World.Run("click ButtonNewGame", "swipe left");
         Assert.True(Shows("PopupNewGame"));
+        Assert.Equal(MenuState.Main, Page());
+        Assert.True(World.Lines.FindIndex(l => l == "Log: Button Up") < World.Lines.FindIndex(l => l.StartsWith("Sound: ButtonPress")));
         World.Run("click NewGameNo");
         Assert.False(Shows("PopupNewGame"));
         World.Run("click ButtonNewGame", "click NewGameYes");
@@ -146,7 +148,9 @@ public class StartMenuTests
     {
         World.Start();
         Assert.False(World.Object("LoadSign").activeSelf);
-        World.Run("click AnalyticsNo", "look NewGameSign", "wait 1.6", "look 0 0", "wait 8");
+        World.Run("click AnalyticsNo", "look NewGameSign", "wait 4", "look 0 0", "wait 5.6");
+        Assert.Single(World.Lines, l => l.StartsWith("Text GazeMenu/HUD/PopupGazeNewGame(Clone)/Text"));
+        Assert.False(World.Printed("Error"));
         Assert.True(World.Object("IntroWall").activeSelf);
         World.Run("wait 1");
         Assert.False(World.Object("IntroWall").activeSelf);
