@@ -142,6 +142,7 @@ public class AmbienceZone : MonoBehaviour
                 volumes[1] = 1.0f - (deltaY / maxDistanceY);
                 volumes[2] = 1.0f - (deltaZ / maxDistanceZ);
                 volume = Mathf.Min(volumes);
+                audioSource.volume = volume;
 
                 if(!active)
                 {

@@ -52,4 +52,32 @@ public class SoundTests
         Assert.Equal(40, flames.emissionRate);
         Assert.Equal(8, World.Get<ParticleSystem>("Sparks").emissionRate);
     }
+
+    [Fact]
+    public void TheLevelStartsTheGeneralAmbienceAndTheFirstChannelAndNoOtherSound()
+    {
+        World.Start();
+        World.Run("click AnalyticsNo", "click ToggleTutorial", "click ButtonNewGame", "click Button360", "wait 45");
+        Assert.Equal(new[] { "Sound: ButtonPress at StartMenuController", "Sound: ambience_hall at ChannelHall", "Sound: ambience_dungeon (loop) at AmbienceLoop" },
+            World.Lines.FindAll(l => l.StartsWith("Sound: ")).ToArray());
+    }
+
+    [Fact]
+    public void TheCellarTriggerFadesFromTheFirstChannelToTheCellar()
+    {
+        World.NewGame();
+        Assert.True(World.Get<AudioSource>("ChannelHall").isPlaying);
+        World.WalkToWaypoint(2);
+        World.Run("wait 3");
+        Assert.False(World.Get<AudioSource>("ChannelHall").isPlaying);
+        Assert.True(World.Get<AudioSource>("ChannelCellar").isPlaying);
+    }
+
+    [Fact]
+    public void TheWellsSourceTakesTheZonesVolume()
+    {
+        World.NewGame();
+        World.WalkToWaypoint(4);
+        Assert.Equal(1f - 1f / 3f, World.Get<AudioSource>("Well").volume, 2);
+    }
 }

@@ -39,8 +39,8 @@ static partial class Level1Scene
         var channels = new List<AmbienceChannel>();
         foreach (string name in new[] { "Hall", "Cellar" })
         {
-            AudioSource source = Obj("Channel" + name, manager.transform).AddComponent<AudioSource>();
-            channels.Add(new AmbienceChannel(source) { audioClip = Clip("ambience_" + name.ToLowerInvariant(), 20f), channelName = name, volume = name == "Hall" ? 1f : 0f });
+            AudioSource source = Add<AudioSource>(Obj("Channel" + name, manager.transform), "clip", Clip("ambience_" + name.ToLowerInvariant(), 20f), "playOnAwake", name == "Hall");
+            channels.Add(new AmbienceChannel(source) { audioClip = source.clip, channelName = name, volume = name == "Hall" ? 1f : 0f });
         }
         Add<AmbienceZoneManager>(manager, "generalAmbience", Clip("ambience_dungeon", 30f), "ambienceChannels", channels);
 

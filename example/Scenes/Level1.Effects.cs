@@ -19,6 +19,7 @@ static partial class Level1Scene
             AudioSource source = Obj(name, crackle.transform).AddComponent<AudioSource>();
             source.clip = Clip("torch_crackle", 2);
             source.loop = true;
+            source.playOnAwake = false;
         }
         crackle.AddComponent<AudioSourceController>();
         GameObject fire = Obj("TorchFire", fx, new Vector3(4, 2.2f, 9));
@@ -39,6 +40,7 @@ static partial class Level1Scene
         GameObject gong = Box("Gong", fx, new Vector3(-1.2f, 1.6f, 5), 0.4f);
         AudioSource gongSound = gong.AddComponent<AudioSource>();
         gongSound.clip = Clip("gong", 3);
+        gongSound.playOnAwake = false;
         Add<FocusItem>(gong, "gazeTime", GazeTime.LONG, "usableObjects", new UseableObject[] { Add<TriggerSound>(gong, "audioSource", gongSound, "delay", 0.5f) });
 
         GameObject passage = World("SecretPassage");

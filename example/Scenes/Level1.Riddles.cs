@@ -44,11 +44,11 @@ static partial class Level1Scene
         Add<SlidingDoorSoundHandler>(doorSound, "sfxMoveLoop", Clip("door_move", 1), "sfxStop", Clip("door_stop", 0.5f));
         Add<DungeonSlidingDoor>(door, "doorState", DoorState.CLOSED, "distance", 2f, "doorDirection", 1, "delay", 1f, "speed", 1f,
             "sfxOpen", door.AddComponent<AudioSource>(), "soundHandler", doorSound.GetComponent<SlidingDoorSoundHandler>());
-        Set(door.GetComponent<AudioSource>(), "clip", Clip("door_open", 1));
+        Add<AudioSource>(door, "clip", Clip("door_open", 1), "playOnAwake", false);
         GameObject twoSwitches = Obj("RiddleTwoSwitches", hall);
         Add<HGLocalize>(twoSwitches, "localizationKey", "T_SWITCH_OPENBRIDGELEDGE");
         twoSwitches.AddComponent<Textmessage>();
-        Obj("BridgeSound", twoSwitches.transform).AddComponent<AudioSource>().clip = Clip("bridge_lowers", 3);
+        Add<AudioSource>(Obj("BridgeSound", twoSwitches.transform), "clip", Clip("bridge_lowers", 3), "playOnAwake", false);
         GameObject solvedLight = Obj("SolvedLight", twoSwitches.transform);
         solvedLight.AddComponent<Light>();
         solvedLight.SetActive(false);

@@ -115,6 +115,7 @@ static partial class Level1Scene
             if (sound != GlobalSounds.NOSOUND && sound != GlobalSounds.MAX && sound != GlobalSounds.TESTSOUND)
                 clips.Add(new ClipInfo { type = sound, clip = Clip(sound.ToString().ToLowerInvariant()) });
         Add<AudioController>(audio, "walkSound", Obj("WalkSound", audio.transform).AddComponent<AudioSource>(),
+            "ambienceLoop", Obj("AmbienceLoop", audio.transform).AddComponent<AudioSource>(),
             "walkSoundInterval", 0.5f, "walkSoundPitch", 1f, "audioSources", sources, "clips", clips,
             "stepVariationsLeft", new[] { Clip("step_left_1", 0.3f), Clip("step_left_2", 0.3f) },
             "stepVariationsRight", new[] { Clip("step_right_1", 0.3f), Clip("step_right_2", 0.3f) });

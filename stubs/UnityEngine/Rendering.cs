@@ -186,7 +186,7 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Plays clips: each start is printed, and it counts as playing for its clip's length, or until stopped when looping.</summary>
+    /// <summary>Plays clips, on waking or being enabled too with playOnAwake: each start is printed, and it counts as playing for its clip's length, or until stopped when looping.</summary>
     public class AudioSource : Behaviour
     {
         float endsAt;
@@ -211,6 +211,8 @@ namespace UnityEngine
         }
 
         public void Stop() { playing = false; }
+
+        void OnEnable() { if (playOnAwake) Play(); }
     }
 
     public class AudioListener : Behaviour
