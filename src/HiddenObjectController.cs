@@ -51,10 +51,12 @@ public class HiddenObjectController : MonoBehaviour {
 
 	private void AddItem(HiddenObject _obj){
 		displayedObjectsList.Add(_obj);
+		hiddenobjectDisplay.CreateUiItems(_obj.itemName);
 		_obj.AllowCollection(true);
 	}
 
 	public void RemoveItem(HiddenObject _obj){
+		hiddenobjectDisplay.RemoveUiItem(displayedObjectsList.IndexOf(_obj));
 		displayedObjectsList.Remove(_obj);
 		UpdateList();
 	}

@@ -8,6 +8,8 @@ public class ItemTests
 
     static string[] Items() { return Inventory.GetAllItems().Select(i => i.name).ToArray(); }
 
+    static string[] Rows() { return World.Object("SearchList").GetComponentsInChildren<UnityEngine.UI.Text>().Select(t => t.text).ToArray(); }
+
     [Fact]
     public void CollectingPutsAnItemInTheInventoryAndGoldOnTheScore()
     {
@@ -42,6 +44,7 @@ public class ItemTests
         World.Run("look BagFocus", "wait 1");
         Assert.True(Inventory.inventory);
         Assert.True(World.Object("Slot6").activeInHierarchy);
+        Assert.False(World.Object("Slot6").transform.Find("Info").gameObject.activeSelf);
         World.Run("look Slot2", "wait 1");
         Assert.Equal("Cloth", Inventory.selectedItem.name);
         Assert.Equal(new Vector3(0, 0, 0.4f), Inventory.selectedItem.transform.localPosition);
@@ -108,6 +111,7 @@ public class ItemTests
         HiddenObjectController list = World.Get<HiddenObjectController>("SearchList");
         var shown = (System.Collections.Generic.List<HiddenObject>)World.Field(list, "displayedObjectsList");
         Assert.Equal(4, shown.Count);
+        Assert.Equal(shown.Select(h => h.itemName), Rows());
         string notListed = new[] { "Sand", "Papyrus", "Cog", "Prisma", "Statue01", "KeyBlue" }.First(n => !shown.Any(h => h.name == n));
         World.Run("look " + notListed, "wait 2");
         Assert.Empty(Items());
@@ -116,6 +120,7 @@ public class ItemTests
         Assert.Equal(new[] { listed }, Items());
         Assert.Equal(4, shown.Count);
         Assert.DoesNotContain(shown, h => h.name == listed);
+        Assert.Equal(shown.Select(h => h.itemName), Rows());
         Assert.StartsWith("Find these Objects:", World.Get<TextMesh>("ListText").text);
     }
 }

@@ -156,8 +156,11 @@ public class RiddleTests
     {
         World.NewGame();
         World.WalkToWaypoint(4);
+        Transform coin = World.Object("GoldCoin").transform;
+        Assert.True(Vector3.Dot(coin.forward, (World.Object("Head").transform.position - coin.position).normalized) < 0.99f);
         World.Run("look Exit", "wait 1.5", "look 0 0", "wait 3");
         Assert.Equal("GameEnd", Application.loadedLevelName);
+        Assert.DoesNotContain(World.Lines, l => l.Contains("GoldDisplay"));
         Assert.Contains("Text Score: \"Collected gold: 0/35\r\nYou found no treasure at all.\"", World.Lines);
         Assert.True(SaveLoadXML.SavefileExists());
         World.Run("look ButtonYes", "wait 4");

@@ -37,5 +37,7 @@ public class TextTests
         World.NewGame();
         World.Run("look Gate", "wait 2");
         Assert.Contains("Text PlayerRig/HUD/OnScreenText: \"It's locked.\"", World.Lines);
+        Assert.Equal(Language.Get("T_WELCOME"), World.Object("WelcomeSign").GetComponentInChildren<TextMesh>().text);
+        Assert.Equal("Welcome, stranger", Language.Get("T_WELCOME"));
     }
 }

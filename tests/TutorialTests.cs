@@ -46,6 +46,7 @@ public class TutorialTests
         Assert.Empty(InventoryController.instance.GetAllItems());
         World.Run("look Stick", "wait 3");
         Assert.True(World.Get<TS_Task>("TaskOpenInventory").taskIsActive);
+        Assert.StartsWith("Text PlayerRig/HUD/OnScreenText: \"Look down at your bag", World.Lines.FindLast(l => l.Contains("OnScreenText")));
         World.Run("look 0 50", "wait 0.5", "look BagFocus", "wait 1");
         Assert.True(World.Get<TS_Task>("TaskSelectItem").taskIsActive);
         World.Run("look Slot1", "wait 1.5");

@@ -10,6 +10,7 @@ static class GameEndScene
     public static void Create()
     {
         Level1Scene.PlayerRig();
+        Object.DestroyImmediate(GameObject.Find("GoldDisplay"));
         Label("Score", null, null, new Vector3(0, 2, 3)).gameObject.AddComponent<DisplayScore>();
         Obj("Heartbeat").AddComponent<binIchDa>();
         GameObject popup = Prefabs.GazePopup("PopupGameEnd", PopupText.GAMEEND, p => Add<PopupEvent_MainMenu>(p, "gameEnd", true));

@@ -56,8 +56,8 @@ static partial class Level1Scene
         Obj("LooseStone", fx, new Vector3(-1, 2.8f, 1)).AddComponent<ShakeObject>();
         Add<LookToCamera>(World("GoldCoin"), "lookToCamera", true);
         GameObject sign = Obj("WelcomeSign", fx, new Vector3(0, 2.2f, 3));
-        Label("Text", sign.transform, null);
-        Add<TextPopup>(sign, "text", "Welcome, stranger", "fontRenderer", sign.transform.Find("Text").GetComponent<Renderer>());
+        Label("Text", sign.transform, "T_WELCOME");
+        Add<TextPopup>(sign, "text", "", "fontRenderer", sign.transform.Find("Text").GetComponent<Renderer>());
         Add<ObjectMover>(Obj("Statue", fx), "lightmapPosition", new Vector3(0, 0, 0), "gameStartPosition", new Vector3(-2, 0.5f, 4));
         Box("TeleportCube", fx, new Vector3(-3, 1.6f, 6), 0.3f).AddComponent<Teleport>();
         Obj("MouseLook", fx).AddComponent<MouseMovement>();

@@ -16,6 +16,7 @@ static partial class Level1Scene
         GameObject tutorial = Obj("Tutorial");
         FocusItem stick = GameObject.Find("Stick").GetComponent<FocusItem>();
         Add<TS_GazeEvent>(stick.gameObject, "type", TutorialGazeEventType.NextTutorialTask);
+        Add<Textmessage>(stick.gameObject, "ignoreText", true);
         var tasks = new List<GameObject>
         {
             Task(tutorial, "TaskWait", TutorialTaskType.WAIT, "T_TUT_01", "waitTime", 3f),

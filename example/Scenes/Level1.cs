@@ -47,8 +47,8 @@ static partial class Level1Scene
     public static void PlayerRig()
     {
         dungeon = Obj("Dungeon").transform;
-        Add<Cardboard>(Obj("Cardboard"));
         Rig();
+        Add<Cardboard>(Obj("Cardboard", rig.transform));
         Sounds();
         Inventory();
     }
@@ -183,6 +183,7 @@ static partial class Level1Scene
             Add<FocusItem>(slot, "gazeTime", GazeTime.SHORT);
             GameObject info = Box("Info", slot.transform, new Vector3(0, -0.13f, 0), 0.04f);
             info.AddComponent<GazeEvent_GetItemInfo>();
+            Add<InventoryItemspot>(slot, "helpButton", info);
             Add<FocusItem>(info, "gazeTime", GazeTime.LONG);
         }
         Add<InventoryHud>(hud, "ic", inventory.AddComponent<InventoryController>(), "itemCount", 6, "minItems", 6);
