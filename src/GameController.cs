@@ -55,13 +55,13 @@ public class GameController : MonoBehaviour {
                 //in game
                 if (pausePopupInstance != null)
                 {
-                    // An open pause popup takes precedence: back answers No on it instead of
-                    // touching the quit popup.
+                    // An open pause popup takes precedence: back answers Yes on it, resuming the
+                    // game, instead of touching the quit popup.
                     PopupController ptemp = pausePopupInstance.GetComponent<PopupController>();
                     Debug.Log(ptemp.ToString());
                     if (ptemp != null)
                     {
-                        ptemp.ClickNo();
+                        ptemp.ClickYes();
                     }
                 }
                 else if (quitPopup != null && quitPopupInstance == null)

@@ -113,12 +113,13 @@ public class HiddenObject : MonoBehaviour {
 
 	IEnumerator ItemCollected(float _timer){
 		yield return new WaitForSeconds(_timer);
-		// Inventory items are handed to the InventoryController; the rest are destroyed here.
+		// Inventory items are handed to the InventoryController; the rest go to the trash, where a
+		// save still finds them as collected.
 		if (!ignoreInventory) {
 			InventoryController inventory = FindObjectOfType<InventoryController> ();
 			inventory.AddItem (gameObject);
 		} else {
-			Destroy(gameObject);
+			InventoryController.instance.ItemIsTrash(gameObject);
 		}
 			
 		switch (type) {

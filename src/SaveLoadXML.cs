@@ -433,10 +433,10 @@ public static class SaveLoadXML
         foreach (TreasureInfo _treasure in _info.treasures)
         {
             // The treasure object is found only to be marked as trash; gold is added from the
-            // saved worth.
+            // saved worth. Gold from a chest is not in the scene and has no object to mark.
             GameObject _itemObj = GetObjectFromID(_treasure.id);
 
-            if (_treasure.collected)
+            if (_treasure.collected && _itemObj != null)
             {
                 // Each collected treasure adds its worth here, but SetScoreOnLoad further down
                 // sets the score from the saved total.

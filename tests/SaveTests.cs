@@ -210,4 +210,55 @@ public class SaveTests
         Assert.Contains("<name>Cupboard</name>", saved);
         Assert.Contains("<chestState>OPEN</chestState>", saved);
     }
+
+    [Fact]
+    public void CollectedGoldIsSavedAsCollectedAndPaysNothingAfterALoad()
+    {
+        World.NewGame();
+        World.WalkToWaypoint(2);
+        Gaze("Chest", 3);
+        World.Run("wait 4", "look Connector_2_1", "wait 3.5", "look Connector_1_0", "wait 3.5");
+        Gaze("GoldCoin");
+        World.Run("send GameController SaveGame");
+        Continue();
+        Assert.True(World.Get<HiddenObject>("GoldCoin").collected);
+        World.Run("look GoldCoin", "wait 2");
+        Assert.Equal(35, ScoreController.instance.Score);
+        Assert.False(World.Printed("Exception"));
+    }
+
+    [Fact]
+    public void EveryLoadInOneRunRestoresTheSameObjects()
+    {
+        World.NewGame();
+        World.WalkToWaypoint(2);
+        Gaze("SwitchA");
+        Gaze("SwitchB");
+        World.Run("wait 5");
+        for (int i = 0; i < 2; i++)
+        {
+            World.Run("key Escape", "look ButtonYes", "wait 4", "click ButtonContinue", "click Button360", "wait 30", "look 0 0");
+            Assert.Equal(RiddleState.SOLVED, World.Get<Riddle>("RiddleTwoSwitches").riddleState);
+            Assert.Equal(DoorState.OPEN, World.Get<DungeonSlidingDoor>("Door").doorState);
+        }
+    }
+
+    [Fact]
+    public void TheBackKeyOnThePausePopupResumesTheGame()
+    {
+        World.NewGame();
+        World.Run("focus off", "focus on", "key Escape");
+        Assert.False(GameController.instance.paused);
+    }
+
+    [Fact]
+    public void OpeningTheGateSavesTheProgress()
+    {
+        World.NewGame();
+        Gaze("KeyRed", 3);
+        World.Run("look 0 50", "wait 0.5", "look BagFocus", "wait 1", "look Slot1", "wait 1", "look 0 0", "wait 0.5");
+        Gaze("Gate", 1.5);
+        World.Run("wait 1.5");
+        Assert.Contains("<trash>true</trash>", File.ReadAllText(SaveLoadXML.filename));
+    }
 }

@@ -35,7 +35,7 @@ static partial class Level1Scene
         Add<HGLocalize>(gate, "localizationKey", "T_LOCKED");
         gate.AddComponent<Textmessage>();
         Add<ItemCombination>(gate, "type", CombinationType.REQUIREDITEM, "sourceItem", key, "localizationKey", "T_OBJ_DOORBLUE_INVKEYRED");
-        Add<FocusItem>(gate, "gazeTime", GazeTime.SHORT, "usableObjects", new UseableObject[] { gate.AddComponent<ActivateAnimator>() });
+        Add<FocusItem>(gate, "gazeTime", GazeTime.SHORT, "usableObjects", new UseableObject[] { gate.AddComponent<ActivateAnimator>() }, "saveProgress", true);
 
         GameObject holder = Box("TorchHolder", room, new Vector3(2, 1.8f, 2));
         GameObject flame = Obj("Flame", holder.transform);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using static Build;
 
@@ -15,6 +16,7 @@ static partial class Level1Scene
 
     public static void Create()
     {
+        int before = Resources.FindObjectsOfTypeAll<Transform>().Length;
         PlayerRig();
         Waypoints();
         Add<Intro>(Obj("Intro"));
@@ -26,14 +28,17 @@ static partial class Level1Scene
         Hints();
         Options();
         Effects();
-        UniqueIDs();
+        UniqueIDs(before);
     }
 
-    /// <summary>Every object the save holds gets its own id, as the editor gave them.</summary>
-    static void UniqueIDs()
+    /// <summary>
+    /// Every object the save holds gets its own id, as the editor gave them: the objects and prefabs
+    /// this build made, in the order made, so each gets the same id on every build.
+    /// </summary>
+    static void UniqueIDs(int before)
     {
         int id = 1;
-        foreach (Transform t in Resources.FindObjectsOfTypeAll<Transform>())
+        foreach (Transform t in Resources.FindObjectsOfTypeAll<Transform>().Skip(before))
         {
             GameObject go = t.gameObject;
             if (go.GetComponent<UniqueID>() != null) continue;
