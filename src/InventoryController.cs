@@ -126,7 +126,6 @@ public class InventoryController : MonoBehaviour
         _item.transform.localPosition = Vector3.zero;
         _item.GetComponent<HiddenObject>().trash = true;
         _item.GetComponent<HiddenObject>().collected = true;
-        _item.GetComponent<Collider>().enabled = false;
 
         var ren = _item.GetComponentInChildren<Renderer>();
         if (ren != null) { ren.enabled = false; }

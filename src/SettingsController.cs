@@ -113,6 +113,7 @@ public class SettingsController : MonoBehaviour {
 
 
     public void RestartGame() {
+        GameController.instance.ClearTrashcan();
         Application.LoadLevel(0);
     }
 

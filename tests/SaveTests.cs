@@ -142,6 +142,7 @@ public class SaveTests
     public void TheLevelsOptionsSwitchVrRecenterAndRestart()
     {
         World.NewGame();
+        Gaze("GoldCoin", 3);
         Cardboard cardboard = Cardboard.SDK;
         Assert.False(cardboard.VRModeEnabled);
         Assert.Equal("Head", Camera.main.name);
@@ -159,6 +160,8 @@ public class SaveTests
         Assert.Equal(Quaternion.identity, World.Object("Head").transform.localRotation);
         World.Run("look RestartStone", "wait 2", "wait 0.1");
         Assert.Equal("StartMenu", Application.loadedLevelName);
+        Assert.Equal(0, GameController.instance.Trashcan.childCount);
+        Assert.False(World.Printed("Exception"));
     }
 
     [Fact]

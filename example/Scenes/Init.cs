@@ -14,7 +14,8 @@ static class InitScene
         Add<AppInitialization>(Obj("AppInitialization"));
 
         GameObject controller = Obj("GameController");
-        Add<GameController>(controller, "Trashcan", Obj("Trashcan", controller.transform).transform,
+        // The trash lies out of the player's reach, far below the dungeon.
+        Add<GameController>(controller, "Trashcan", Obj("Trashcan", controller.transform, new Vector3(0, -100, 0)).transform,
             "pausePopup", Prefabs.PausePopup, "quitPopup", Prefabs.QuitPopup);
         Add<SaveLoadHandler>(controller);
         Add<ScoreController>(controller);
