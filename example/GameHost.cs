@@ -184,7 +184,7 @@ public static class GameHost
         Engine.Frame();
     }
 
-    /// <summary>A tap on a UI element: pointer down, then, as Unity's input module sends them, pointer up and its Button or Toggle action.</summary>
+    /// <summary>A tap on a UI element, in the input module's order: pointer down, pointer up, its Button or Toggle action.</summary>
     static void Click(GameObject target)
     {
         if (!target.activeInHierarchy || Hidden(target.transform)) throw new CommandError(target.name + " is not shown");
