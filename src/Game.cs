@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Chest state is kept in static fields, so it lasts for the session and never reaches disk.
+/// Chest state is kept in static fields for the session; SaveLoad writes it to disk.
 /// </summary>
 [System.Serializable]
 public class Game {
@@ -23,12 +23,11 @@ public class Game {
         Chest[] allChests = UnityEngine.Object.FindObjectsOfType<Chest>();
         Debug.Log(allChests.Length.ToString());
 
-        // Loading builds an empty array, so only a save fills the chest entries.
-        chests = new ChestInformation[allChests.Length];
+        // Only a save replaces the chest entries; loading keeps the saved ones.
         if (save)
         {
             //Save Chest Data
-
+            chests = new ChestInformation[allChests.Length];
             for (int i = 0; i < allChests.Length; i++)
             {
                 chests[i] = new ChestInformation();

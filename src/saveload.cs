@@ -10,20 +10,21 @@ public static class SaveLoad {
     {
 
         savedGame = new Game(true);
-        //The chest states live in static fields, the file only marks an existing save
-        FileStream file = File.Create(Application.persistentDataPath + "/" + savegameName);
-        file.Close();
+        //The file holds the chest states, one a line, so a later session can load them
+        File.WriteAllLines(Application.persistentDataPath + "/" + savegameName, System.Array.ConvertAll(Game.chests, c => c.chestState.ToString()));
     }
 
     public static void Load()
     {
         if (File.Exists(Application.persistentDataPath + "/" + savegameName))
         {
-            // A save file from an earlier session restores nothing once the static state is gone.
-            if (savedGame != null)
+            // A save file from an earlier session gives the chest states back.
+            if (savedGame == null)
             {
-                savedGame.RestoreStates();
+                Game.chests = System.Array.ConvertAll(File.ReadAllLines(Application.persistentDataPath + "/" + savegameName), s => new Game.ChestInformation { chestState = (DoorState)System.Enum.Parse(typeof(DoorState), s) });
+                savedGame = new Game(false);
             }
+            savedGame.RestoreStates();
         }
     }
 }

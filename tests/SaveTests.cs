@@ -207,6 +207,11 @@ public class SaveTests
         World.Get<Chest>("Cupboard").SetState(DoorState.CLOSED);
         SaveLoad.Load();
         Assert.Equal(DoorState.OPEN, World.Get<Chest>("Cupboard").chestState);
+        SaveLoad.savedGame = null;
+        Game.chests = null;
+        World.Get<Chest>("Cupboard").SetState(DoorState.CLOSED);
+        SaveLoad.Load();
+        Assert.Equal(DoorState.OPEN, World.Get<Chest>("Cupboard").chestState);
 
         World.Run("send SavegameManager Save");
         string saved = File.ReadAllText(Path.Combine(World.DataPath, "SaveData.cbd"));
