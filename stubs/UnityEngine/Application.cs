@@ -21,11 +21,16 @@ namespace UnityEngine
 
         public static SystemLanguage systemLanguage = SystemLanguage.English;
 
-        /// <summary>From UNITY_PERSISTENT_DATA_PATH, else a folder under the user's home.</summary>
+        /// <summary>
+        /// From UNITY_PERSISTENT_DATA_PATH, else a folder under the user's home. As in the engine, a
+        /// script's constructor or field initializer may not read it.
+        /// </summary>
         public static string persistentDataPath
         {
             get
             {
+                if (Engine.constructing)
+                    throw new UnityException("get_persistentDataPath is not allowed to be called from a MonoBehaviour constructor (or instance field initializer), call it in Awake or Start instead.");
                 string path = Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH");
                 if (string.IsNullOrEmpty(path))
                     path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".dungeon-cardboard");
@@ -47,6 +52,11 @@ namespace UnityEngine
             Engine.Print("Application.Quit");
             Engine.quit = true;
         }
+    }
+
+    public class UnityException : Exception
+    {
+        public UnityException(string message) : base(message) { }
     }
 
     public static class Time

@@ -277,8 +277,18 @@ namespace UnityEngine
         internal static Component CreateComponent(Type type)
         {
             Component c;
-            if (type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
-                c = (Component)Activator.CreateInstance(type, true);
+            ConstructorInfo constructor = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+            if (constructor != null)
+            {
+                // An exception in the script's constructor or field initializers is logged and the
+                // object is kept with the fields set so far, as the engine does.
+                c = (Component)RuntimeHelpers.GetUninitializedObject(type);
+                bool outer = constructing;
+                constructing = true;
+                try { constructor.Invoke(c, null); }
+                catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
+                finally { constructing = outer; }
+            }
             else
             {
                 // No parameterless constructor: the object is made bare and its nearest base
@@ -292,6 +302,9 @@ namespace UnityEngine
             if (!IsEngineType(type)) Serializer.InitFields(c, 0);
             return c;
         }
+
+        /// <summary>True while a script's constructor runs, where the engine's API may not be called.</summary>
+        internal static bool constructing;
 
         internal static bool IsEngineType(Type type) { return type.Assembly == typeof(Engine).Assembly; }
 

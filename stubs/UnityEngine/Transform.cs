@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public class Transform : Component
+    public class Transform : Component, IEnumerable
     {
         Transform parentTransform;
         readonly List<Transform> children = new List<Transform>();
@@ -70,7 +70,7 @@ namespace UnityEngine
 
         public Transform FindChild(string name) { return Find(name); }
 
-        /// <summary>Enumerates the children, for foreach; the class itself is no collection, so serializers pass it by.</summary>
+        /// <summary>Enumerates the children, for foreach, as the engine's Transform, an IEnumerable, does.</summary>
         public IEnumerator GetEnumerator() { return Children.ToList().GetEnumerator(); }
 
         public Vector3 position
