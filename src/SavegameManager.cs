@@ -16,7 +16,7 @@ public class SavegameManager : MonoBehaviour
     public List<MonoBehaviour> objects;
 
     //Filepath
-    private string filePath = Application.persistentDataPath + "/";
+    private string filePath;
     [SerializeField]
     private string fileName = "SaveData.cbd";
 
@@ -25,6 +25,8 @@ public class SavegameManager : MonoBehaviour
     /// </summary>
     private void Awake()
     {
+        // The engine's API may not be called from a constructor or field initializer.
+        filePath = Application.persistentDataPath + "/";
         objects = new List<MonoBehaviour>();
         //Cache objects to save
         chests = FindObjectsOfType<Chest>();
@@ -58,12 +60,21 @@ public class SavegameManager : MonoBehaviour
         }
 
         // The list is declared as MonoBehaviour, so XmlSerializer has to handle the full component
-        // types held in it.
-        XmlSerializer _serializer = new XmlSerializer(typeof(SaveData));
+        // types held in it; the engine's transform, a collection without Add, is left out.
+        XmlAttributeOverrides _overrides = new XmlAttributeOverrides();
+        _overrides.Add(typeof(Component), "transform", new XmlAttributes { XmlIgnore = true });
+        _overrides.Add(typeof(GameObject), "transform", new XmlAttributes { XmlIgnore = true });
+        XmlSerializer _serializer = new XmlSerializer(typeof(SaveData), _overrides);
         TextWriter _tWriter = new StreamWriter(filePath + fileName);
 
-        _serializer.Serialize(_tWriter, _saveData);
-        _tWriter.Close();
+        try
+        {
+            _serializer.Serialize(_tWriter, _saveData);
+        }
+        finally
+        {
+            _tWriter.Close();
+        }
         
         Debug.Log("File Saved");
     }
