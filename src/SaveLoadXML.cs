@@ -148,7 +148,14 @@ public static class SaveLoadXML
         XmlSerializer _serializer = new XmlSerializer(typeof(GameInfo));
         TextReader _tReader = new StreamReader(filename);
 
-        _info = _serializer.Deserialize(_tReader) as GameInfo; //Casting
+        try
+        {
+            _info = _serializer.Deserialize(_tReader) as GameInfo; //Casting
+        }
+        finally
+        {
+            _tReader.Close();
+        }
 
         //Intro
         Intro _intro = UnityEngine.Object.FindObjectOfType<Intro>();
@@ -419,7 +426,7 @@ public static class SaveLoadXML
             {
                 continue;
             }
-            if (_item.collected)
+            if (_item.collected && _inventory != null)
             {
                 Debug.Log(string.Format("Item {0} is collected.", _item.prefabName));
 
@@ -442,7 +449,10 @@ public static class SaveLoadXML
                 // sets the score from the saved total.
                 ScoreController.instance.IncreaseScore(_treasure.worth);
 
-                InventoryController.instance.ItemIsTrash(_itemObj);
+                if (_inventory != null)
+                {
+                    _inventory.ItemIsTrash(_itemObj);
+                }
             }
         }
 
@@ -467,10 +477,6 @@ public static class SaveLoadXML
 
         //Gold
         ScoreController.instance.SetScoreOnLoad(_info.gold);
-
-        // The reader is closed only on this path; an exception anywhere above leaves the file
-        // open.
-        _tReader.Close();
     }
 
     #region Settings

@@ -97,14 +97,17 @@ public class SaveTests
     {
         World.NewGame();
         Gaze("Cupboard");
+        Gaze("Stick", 3);
         World.Run("send GameController SaveGame");
         string save = File.ReadAllText(SaveLoadXML.filename);
         File.WriteAllText(SaveLoadXML.filename, save.Replace("<chests>", "<chests><ChestInfo><id>9999</id><state>OPEN</state><canBeActivated>false</canBeActivated></ChestInfo>"));
         World.Restart();
         World.Run("click ButtonContinue", "click Button360", "wait 5");
         Object.DestroyImmediate(World.Get<UniqueID>("Sack"));
+        Object.DestroyImmediate(World.Get<InventoryController>("Inventory"));
         World.Run("wait 25");
         Assert.Equal(DoorState.OPEN, World.Get<Chest>("Cupboard").chestState);
+        Assert.True(World.Get<TS_Controller>("Tutorial").tutorialDone);
         Assert.False(World.Printed("Exception"), string.Join("\n", World.Lines.FindAll(l => l.Contains("Exception"))));
         World.Run("send GameController SaveGame");
         Assert.True(World.Printed("Sack has no unique ID"));
