@@ -102,7 +102,7 @@ public class SaveLoadHandler : MonoBehaviour {
 		async = Application.LoadLevelAsync(GameInfo.instance.sceneName_Level1);
 		// Holds the new scene inactive for 3 seconds so the loading screen shows.
 		async.allowSceneActivation = false;
-		if (SettingsController.instance.GetVRMode ()) {
+		if (ec != null && SettingsController.instance.GetVRMode ()) {
 			ec.vrLoading = true;
 		}
 		if (ec != null) {
@@ -125,8 +125,9 @@ public class SaveLoadHandler : MonoBehaviour {
 		}
 		yield return new WaitForSeconds(0.5f);
 		Debug.Log("LoadMainMenu showLoading");
-		// ec is used here without a null check.
-		ec.ShowLoading(true);
+		if(ec != null){
+			ec.ShowLoading(true);
+		}
 		AudioListener.volume = 0;
 		yield return new WaitForSeconds(1.0f);
 		Application.LoadLevel (GameInfo.instance.sceneName_StartMenu);

@@ -137,7 +137,11 @@ public class SaveTests
         Assert.Equal("StartMenu", Application.loadedLevelName);
         Assert.Equal(0, GameController.instance.Trashcan.childCount);
 
-        World.Run("click ButtonContinue", "click Button360", "wait 30", "send GameController GoToMainMenu", "wait 2");
+        Object.DestroyImmediate(World.Object("Eyes"));
+        World.Run("click ButtonContinue", "click ButtonVR", "wait 30");
+        Assert.Equal("Level1", Application.loadedLevelName);
+        Object.DestroyImmediate(World.Object("Eyes"));
+        World.Run("send GameController GoToMainMenu", "wait 2");
         Assert.Equal("StartMenu", Application.loadedLevelName);
     }
 
