@@ -130,12 +130,19 @@ public static class AnalyticsController
 		// External references in the file are not resolved.
 		settings.XmlResolver = null;
 		XmlReader xmlReader = XmlReader.Create(reader, settings);
-		analyticsContainer = (AnalyticsContainer)serializer.Deserialize(xmlReader);
-		Debug.Log("Loaded AnalyticsInfos: " + analyticsContainer.analyticsInfo.Count);
-		xmlReader.Close();
-		reader.Close();
-		
-		System.IO.File.Delete(analyticsFile);
+		try
+		{
+			analyticsContainer = (AnalyticsContainer)serializer.Deserialize(xmlReader);
+			Debug.Log("Loaded AnalyticsInfos: " + analyticsContainer.analyticsInfo.Count);
+		}
+		finally
+		{
+			// A file that cannot be read is closed and deleted too, so the next Init does not fail on it.
+			xmlReader.Close();
+			reader.Close();
+			
+			System.IO.File.Delete(analyticsFile);
+		}
 	}
 
 	public static bool AnalyticsFileExists()
@@ -184,9 +191,8 @@ public static class AnalyticsController
 	}
 	
 	/// <summary>
-	/// Online, file entries are sent before queued ones and both lists are cleared. Offline, both
-	/// go to the file but only the container is cleared, so queued entries are kept for the next
-	/// call.
+	/// Online, file entries are sent before queued ones, both lists are cleared and the file is
+	/// deleted. Offline, both go to the file and are kept for the next call.
 	/// </summary>
 	public static void SendAnalyticsData()
 	{
@@ -221,13 +227,14 @@ public static class AnalyticsController
 			Debug.Log("Clear list");
 			if(analyticsContainer != null) analyticsContainer.Clear();
 			if(analyticsInfoQueue != null)  analyticsInfoQueue.Clear();
+			// What an offline call wrote to the file has gone out with the lists.
+			File.Delete(analyticsFile);
 		}
 		
 		else
 		{
 			SaveAnalyticsData();
 			Debug.Log("Save to file");
-			if(analyticsContainer!= null) analyticsContainer.Clear();
 		}
 	}
 	

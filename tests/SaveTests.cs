@@ -192,6 +192,17 @@ public class SaveTests
             AnalyticsController.Init();
             Assert.False(File.Exists(analyticsFile));
             Assert.Contains(AnalyticsController.analyticsContainer.analyticsInfo, i => i.action == "Items Collected");
+            World.Run("send GameController SaveGame");
+            ConnectionController.instance.internetConnected = true;
+            World.Run("send GameController SaveGame");
+            Assert.True(World.Printed("Analytics Analytics: Progress|Items Collected"));
+            Assert.False(File.Exists(analyticsFile));
+
+            File.WriteAllText(analyticsFile, "<AnalyticsContainer><analyticsInfo>");
+            World.Restart();
+            World.Lines.Clear();
+            World.Restart();
+            Assert.False(World.Printed("Exception"));
         }
         finally
         {
