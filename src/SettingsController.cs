@@ -41,9 +41,9 @@ public class SettingsController : MonoBehaviour {
             DontDestroyOnLoad(_instance.gameObject);
         }
 
-        StartCoroutine(InitCardboard());
-
         InitLevel();
+
+        StartCoroutine(InitCardboard());
 	}
 
     void Start() {
@@ -54,8 +54,8 @@ public class SettingsController : MonoBehaviour {
     /// </summary>
     void OnLevelWasLoaded() {
         AudioListener.volume = volume_all;
-        StartCoroutine(InitCardboard());
         InitLevel();
+        StartCoroutine(InitCardboard());
     }
 
     /// <summary>

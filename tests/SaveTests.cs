@@ -149,6 +149,8 @@ public class SaveTests
     public void TheLevelsOptionsSwitchVrRecenterAndRestart()
     {
         World.NewGame();
+        Assert.True(RenderSettings.fog);
+        Assert.Equal(new Color(0, 0, 0, 1), RenderSettings.ambientLight);
         Gaze("GoldCoin", 3);
         Cardboard cardboard = Cardboard.SDK;
         Assert.False(cardboard.VRModeEnabled);
