@@ -168,7 +168,7 @@ public class GameController : MonoBehaviour {
         if (!paused)
         {
             paused = !focusStatus;
-            if (pausePopup != null)
+            if (paused && pausePopup != null)
             {
                 pausePopupInstance = Instantiate(pausePopup);
             }

@@ -275,6 +275,8 @@ public class SaveTests
     public void TheBackKeyOnThePausePopupResumesTheGame()
     {
         World.NewGame();
+        World.Run("focus on");
+        Assert.False(World.Printed("PopupPause"));
         World.Run("focus off", "focus on", "key Escape");
         Assert.False(GameController.instance.paused);
     }
