@@ -41,12 +41,13 @@ public class ConnectionController : MonoBehaviour
 	
 	IEnumerator CheckInternetConnectionCoroutine()
 	{
-		// Each check waits two seconds before reading the ping time.
-		Ping ping = new Ping("http://www.google.de/analytics/");
+		// Each check waits two seconds before reading the ping time, in milliseconds. Ping takes an
+		// IP address only.
+		Ping ping = new Ping("8.8.8.8");
 		
 		yield return new WaitForSeconds(2f);
 		
-		if(ping.time >= 0 && ping.time < 2)
+		if(ping.time >= 0 && ping.time < 2000)
 			{
 				internetConnected = true;
 				Debug.Log("Internet connected!");
