@@ -179,23 +179,23 @@ public class RotationSwitch : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Any overflow wraps to 0, not modulo: with 4 positions, 3 plus 2 gives 0, not 1.
+	/// Any overflow wraps around: with 4 positions, 3 plus 2 gives 1.
 	/// </summary>
 	public void RotateConnectionsForward (int steps) {
 		currentPosition += steps;
 		if(currentPosition >= numberOfPositions){
-			currentPosition = 0;
+			currentPosition %= numberOfPositions;
 		}
 		CheckSolved ();
 	}
 	
 	/// <summary>
-	/// Any underflow wraps to the last position: with 4 positions, 0 minus 2 gives 3, not 2.
+	/// Any underflow wraps around: with 4 positions, 0 minus 2 gives 2.
 	/// </summary>
 	public void RotateConnectionsBackwards (int steps) {
 		currentPosition -= steps;
 		if(currentPosition < 0){
-			currentPosition = numberOfPositions-1;
+			currentPosition = (currentPosition % numberOfPositions + numberOfPositions) % numberOfPositions;
 		}
 	
 		CheckSolved ();

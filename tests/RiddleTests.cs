@@ -94,6 +94,14 @@ public class RiddleTests
         Gaze("Switch3");
         Assert.Equal(RiddleState.SOLVED, order.riddleState);
         Assert.True(World.Get<Animator>("Cog").GetBool("activated"));
+
+        ((RotationSwitch.RotationSwitchConnection[])World.Field(World.Get<RotationSwitch>("RotorA"), "connections"))[0].transmission = 2;
+        Gaze("RotorBTurnRIGHT");
+        Gaze("RotorATurnLEFT");
+        Assert.Equal(1, World.Get<RotationSwitch>("RotorB").GetPosition());
+        Gaze("RotorBTurnLEFT");
+        Gaze("RotorATurnRIGHT");
+        Assert.Equal(2, World.Get<RotationSwitch>("RotorB").GetPosition());
     }
 
     [Fact]
