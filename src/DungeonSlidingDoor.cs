@@ -187,6 +187,7 @@ public class DungeonSlidingDoor : UseableObject
 
             case DoorState.OPEN:
                 GetComponent<Rigidbody>().MovePosition(positionOpen);
+                SetOcclusionPortalState(true);
                 break;
 
             default:
@@ -214,6 +215,7 @@ public class DungeonSlidingDoor : UseableObject
 
             case DoorState.OPEN:
                 GetComponent<Rigidbody>().position = positionOpen;
+                SetOcclusionPortalState(true);
                 break;
 
             default:

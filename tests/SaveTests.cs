@@ -243,6 +243,7 @@ public class SaveTests
             World.Run("key Escape", "look ButtonYes", "wait 4", "click ButtonContinue", "click Button360", "wait 30", "look 0 0");
             Assert.Equal(RiddleState.SOLVED, World.Get<Riddle>("RiddleTwoSwitches").riddleState);
             Assert.Equal(DoorState.OPEN, World.Get<DungeonSlidingDoor>("Door").doorState);
+            Assert.True(World.Get<OcclusionPortal>("Door").open);
         }
     }
 

@@ -40,6 +40,7 @@ static partial class Level1Scene
 
         GameObject door = Obj("Door", hall, new Vector3(4, 1.6f, 6));
         door.AddComponent<Rigidbody>().useGravity = false;
+        door.AddComponent<OcclusionPortal>();
         GameObject doorSound = Obj("DoorSound", door.transform);
         Add<SlidingDoorSoundHandler>(doorSound, "sfxMoveLoop", Clip("door_move", 1), "sfxStop", Clip("door_stop", 0.5f));
         Add<DungeonSlidingDoor>(door, "doorState", DoorState.CLOSED, "distance", 2f, "doorDirection", 1, "delay", 1f, "speed", 1f,
