@@ -9,7 +9,6 @@ public class FadeObject : MonoBehaviour {
     [SerializeField]
     private Vector3 maxSize;
     private float size;
-    private float max;
 
     [SerializeField] private float speed = 0.05f;
     [SerializeField] private float delay = 1.5f;
@@ -17,7 +16,6 @@ public class FadeObject : MonoBehaviour {
     void Awake() {
         // The authored scale is read here before OnEnable zeroes it, so Awake must run first.
         maxSize = transform.localScale;
-        max = Mathf.Min(maxSize.x, maxSize.y, maxSize.z);
     }
 
     void OnEnable() {
@@ -29,13 +27,14 @@ public class FadeObject : MonoBehaviour {
     private IEnumerator FadeIn(float delay) {
         yield return new WaitForSeconds(delay);
 
-        // Stops once size reaches the smallest axis of the authored scale; with speed 0.05 and a
-        // smallest axis of 1, that is 20 steps.
-        while (size < max) {
+        // Grows as a fraction of the authored scale and ends at it; with speed 0.05, that is 20
+        // steps.
+        while (size < 1) {
             yield return new WaitForSeconds(0.01f);
             transform.localScale = maxSize * size;
 
             size += speed;
         }
+        transform.localScale = maxSize;
     }
 }

@@ -86,6 +86,7 @@ public class DungeonTests
         World.Run("look Connector_0_1", "wait 3.5");
         EventTrigger trigger = World.Get<EventTrigger>("TriggerZone");
         Assert.True(Active("SecretPassage"));
+        Assert.Equal(new Vector3(1, 2, 0.5f), World.Object("SecretPassage").transform.localScale);
         Assert.True(trigger.activated);
         Assert.False(trigger.GetComponent<Collider>().enabled);
         Assert.True(World.Get<Animator>("Portcullis").enabled);
