@@ -129,8 +129,13 @@ public class Chest : UseableObject
         if (!ready)
             return;
 
-        // Closes the chest without touching the collider, gold or canBeActivated.
+        // Closes the chest and gives back its collider, without touching gold or canBeActivated.
         chestState = DoorState.CLOSED;
+
+        if (effectCollider)
+        {
+            GetComponent<Collider>().enabled = true;
+        }
 
     }
 

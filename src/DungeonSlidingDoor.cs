@@ -45,6 +45,7 @@ public class DungeonSlidingDoor : UseableObject
 
     bool isMoving;
     bool sfxMute;
+    Coroutine moveDoor;
 
     void Awake()
     {
@@ -151,10 +152,12 @@ public class DungeonSlidingDoor : UseableObject
 
     public override void Activate()
     {
-        // StopCoroutine with a new enumerator does not stop the running one, so repeated
-        // activations can run several MoveDoor calls in parallel.
-        StopCoroutine(MoveDoor(delay));
-        StartCoroutine(MoveDoor(delay));
+        // A new activation stops the one still running, so only one MoveDoor runs at a time.
+        if (moveDoor != null)
+        {
+            StopCoroutine(moveDoor);
+        }
+        moveDoor = StartCoroutine(MoveDoor(delay));
 
     }
 

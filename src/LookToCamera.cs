@@ -15,13 +15,14 @@ public class LookToCamera : MonoBehaviour {
 	private bool lookToRoomCenter = false;
 	[SerializeField]
 	private bool onlyRotateZ = false;
+	private Coroutine updateRotation;
 
 	void OnEnable(){
 	}
 
 
 	private void Start(){
-		StartCoroutine(UpdateRotation());
+		updateRotation = StartCoroutine(UpdateRotation());
 	}
 
 	IEnumerator UpdateRotation(){
@@ -50,7 +51,7 @@ public class LookToCamera : MonoBehaviour {
 		}
 	}
 	public void Stop(){
-		StopCoroutine(UpdateRotation());
+		StopCoroutine(updateRotation);
 		update = false;
 		lookToCamera = false;
 		lookToRoomCenter = false;

@@ -17,10 +17,10 @@ public class ObjectMover : MonoBehaviour {
 
     void OnDrawGizmosSelected() {
         Gizmos.color = Color.green;
-        // Both gizmos treat the stored values as offsets from the current world position.
-        Gizmos.DrawSphere(transform.position + lightmapPosition, 0.25f);
+        // Both gizmos show the stored values as local positions, as Awake uses them.
+        Gizmos.DrawSphere(transform.parent != null ? transform.parent.TransformPoint(lightmapPosition) : lightmapPosition, 0.25f);
 
         Gizmos.color = Color.blue;
-        Gizmos.DrawSphere(transform.position + gameStartPosition, 0.25f);
+        Gizmos.DrawSphere(transform.parent != null ? transform.parent.TransformPoint(gameStartPosition) : gameStartPosition, 0.25f);
     }
 }

@@ -54,7 +54,7 @@ public class RotateObject : MonoBehaviour {
 			_lerpPosition = Vector3.forward * angle;
 			break;
 		}
-		// Sets world rotation from the saved local start angles plus the spin.
-		transform.rotation = Quaternion.Euler(startRotation + _lerpPosition);
+		// Sets the local rotation from the saved local start angles plus the spin.
+		transform.localRotation = Quaternion.Euler(startRotation + _lerpPosition);
 	}
 }

@@ -36,16 +36,15 @@ public class RotationSwitch : MonoBehaviour {
 	private void Awake(){
 		startRotation = barrel.transform.localRotation.eulerAngles;
 		// Out-of-range start values fall back to 0.
-		if(startPosition >= 0 && startPosition <= numberOfPositions){
+		if(startPosition >= 0 && startPosition < numberOfPositions){
 			currentPosition = startPosition;
 		}else{
 			currentPosition = 0;
 		}
 		lastPosition = currentPosition;
 		riddleCondition = GetComponent<RiddleCondition> ();
-		// Integer division: with 4 positions each step is 90 degrees, but with 7 it is 51, not
-		// 51.43.
-		float degPerPos = 360/numberOfPositions;
+		// With 4 positions each step is 90 degrees, with 7 it is 51.43.
+		float degPerPos = 360f/numberOfPositions;
 		targetRotationVector = Vector3.up* (currentPosition * degPerPos);
 
 
@@ -99,10 +98,10 @@ public class RotationSwitch : MonoBehaviour {
 	/// Only sets the target angle unless setImmediate; FixedUpdate turns the barrel towards it.
 	/// </summary>
 	private void SetBarrelRotation(bool setImmediate = false){
-		float degreePerPosition = 360/numberOfPositions;
+		float degreePerPosition = 360f/numberOfPositions;
 		targetRotationVector = Vector3.up * (currentPosition * degreePerPosition);
 		if(setImmediate && barrel != null){
-			barrel.transform.localRotation = Quaternion.Euler (targetRotationVector);
+			barrel.transform.localRotation = Quaternion.Euler (startRotation + targetRotationVector + Vector3.up * angularOffset);
 		}
 	}
 

@@ -22,7 +22,7 @@ public class WaterAlphaHandler : MonoBehaviour {
 	private void Update () {
 		// The shared material is written only when the value changes, so every object using that
 		// material shows the change.
-		if(waterAlpha != lastWaterAlpha){
+		if(waterAlpha != lastWaterAlpha && material != null){
 			material.SetFloat ("_WaterAlpha", waterAlpha);
 		}
 		lastWaterAlpha = waterAlpha;
