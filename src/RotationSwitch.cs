@@ -185,6 +185,7 @@ public class RotationSwitch : MonoBehaviour {
 		if(currentPosition >= numberOfPositions){
 			currentPosition %= numberOfPositions;
 		}
+		SetBarrelRotation ();
 		CheckSolved ();
 	}
 	
@@ -197,6 +198,7 @@ public class RotationSwitch : MonoBehaviour {
 			currentPosition = (currentPosition % numberOfPositions + numberOfPositions) % numberOfPositions;
 		}
 	
+		SetBarrelRotation ();
 		CheckSolved ();
 	}
 

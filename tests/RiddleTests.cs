@@ -82,6 +82,8 @@ public class RiddleTests
         Gaze("RotorATurnRIGHT");
         Assert.Equal(1, World.Get<RotationSwitch>("RotorA").GetPosition());
         Assert.Equal(3, World.Get<RotationSwitch>("RotorB").GetPosition());
+        World.Run("wait 1.5");
+        Assert.InRange(World.Object("RotorB").transform.Find("Barrel").localRotation.eulerAngles.y, 314, 316);
         Assert.Equal(RiddleState.UNSOLVED, World.Get<Riddle>("RiddleRotation").riddleState);
         Gaze("RotorBTurnLEFT");
         Assert.Equal(RiddleState.SOLVED, World.Get<Riddle>("RiddleRotation").riddleState);
