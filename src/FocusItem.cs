@@ -181,6 +181,10 @@ public class FocusItem : MonoBehaviour
                             isLookedStay = myCollider.Raycast(head.Gaze, out hit, 7.0f);
                         }
                     }
+                    else
+                    {
+                        isLookedStay = false;
+                    }
                 }
 				switch (gazeTime)
 				{
@@ -215,9 +219,9 @@ public class FocusItem : MonoBehaviour
                         }
                         break;
 					// INFINITE fires its events after one second through a separate coroutine
-					// instead of ExecuteGazeEvent.
+					// instead of ExecuteGazeEvent, started on the first tick of a gaze only.
 					case GazeTime.INFINITE:
-                        if (GazeOnGaze())
+                        if (GazeOnGaze() && lookTimer == 0)
 						{
 							triggered = true;
 							StartCoroutine(InfiniteGaze()); 
@@ -406,6 +410,10 @@ public class FocusItem : MonoBehaviour
 	private IEnumerator InfiniteGaze()
 	{
 		yield return new WaitForSeconds(1);
+		if (used || blockInteraction)
+		{
+			yield break;
+		}
 		for (int i = 0; i < gazeEvents.Length; i++)
 		{
 			if (useOnlyOnce)
@@ -425,15 +433,11 @@ public class FocusItem : MonoBehaviour
     }
 
     /// <summary>
-    /// Marks once-only objects as used and saves before the blocking check, so a blocked object
-    /// still counts as used.
+    /// Saves before the blocking check; once-only objects are marked used only after it, so a
+    /// blocked object can still act once it is unblocked.
     /// </summary>
     public void OnGaze()
 	{
-        if (useOnlyOnce)
-        {
-            used = true;
-        }
 		if (saveProgress)
 		{
 			SaveLoadHandler.instance.DelayedSaving();
@@ -444,6 +448,10 @@ public class FocusItem : MonoBehaviour
 
 			return;
 		}
+        if (useOnlyOnce)
+        {
+            used = true;
+        }
 
 		audioController.PlaySoundGeneric(soundEffect);
 
@@ -542,7 +550,6 @@ public class FocusItem : MonoBehaviour
 							obj.transform.position = transform.position;
 							myFocus = obj.GetComponentInChildren<FocusItem> ();
 							myFocus.ExecuteGazeEvent ();
-							inventoryController.RemoveSelectedItem ();
 						}
 						if (itemComb.text != string.Empty) {
 							hudController.ShowText (itemComb.text, 6f);
@@ -571,14 +578,19 @@ public class FocusItem : MonoBehaviour
 				break;
 			}
 		}
-		// An object with no combinations shows its hint and counts as successful.
+		// An object with no combinations shows its hint and counts as successful. A check that
+		// creates nothing gives no feedback, since the first check already gave it.
 		if (itemCombinations.Length == 0)
 		{
-            if (hint != null)
+            if (hint != null && !ignoreItemInstantiation)
             {
                 hint.ShowText();
             }
             return true;
+		}
+		if (ignoreItemInstantiation)
+		{
+			return false;
 		}
 		if (inventoryController.selectedItem == null)
 		{

@@ -33,6 +33,9 @@ public class ItemTests
         Assert.Contains("Text PlayerRig/HUD/GoldDisplay: \"10\"", World.Lines);
         Assert.Equal(10, ScoreController.instance.Score);
         Assert.Equal(new[] { "Stick" }, Items());
+
+        World.Run("send Cloth ChangeGazeTime INFINITE", "look Cloth", "wait 3");
+        Assert.Equal(new[] { "Stick", "Cloth" }, Items());
     }
 
     [Fact]
