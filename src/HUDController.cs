@@ -186,7 +186,7 @@ public class HUDController : MonoBehaviour {
     /// already left the queue is queued again.
     /// </summary>
     public void ShowHint(string _text, float _displayTime) {
-        if (stackedMessages.Count == 0 || (stackedMessages.Count > 0 && _text != stackedMessages[stackedMessages.Count - 1])) {
+        if (stackedMessages.Count == 0 || (stackedMessages.Count > 0 && Language.Get(_text) != stackedMessages[stackedMessages.Count - 1])) {
             ShowStackedMessage(_text, _displayTime);
         }
     }
@@ -312,12 +312,9 @@ public class HUDController : MonoBehaviour {
         }
     }
 
-    /// <summary>
-    /// Clears only the texts and leaves displayTimes as they are. Any later message queued after
-    /// this would be paired with a stale time.
-    /// </summary>
     public void ClearMessageStack() {
         stackedMessages.Clear();
+        displayTimes.Clear();
     }
 
     /// <summary>
@@ -335,8 +332,7 @@ public class HUDController : MonoBehaviour {
                 stackedMessages.RemoveAt(0);
                 displayTimes.RemoveAt(0);
                 showText = true;
-                // Not stored in fade, so a ShowText call cannot stop this fade.
-                StartCoroutine(TextFade());
+                fade = StartCoroutine(TextFade());
             }
         }
 

@@ -7,9 +7,6 @@ using System.Collections;
 [ExecuteInEditMode]
 public class TS_Task : MonoBehaviour
 {
-    //***
-    //known bugs: when tutorial used for the second time, the countdown condition is not met and task won't end
-
 
 	#region definitions
 	#region Inspector_fields
@@ -112,6 +109,7 @@ public class TS_Task : MonoBehaviour
                 timer++;
         } while (timer < _time);
 		
+        countdown = false;
         TS_Controller.instance.NextTask();
     }
 	#endregion
@@ -156,7 +154,7 @@ public class TS_Task : MonoBehaviour
 
     public void StartTimer(float _time)
     {
-        // countdown is never reset, so each task runs its timer at most once per lifetime.
+        // countdown is reset when the timer ends, so a task run again starts a new one.
         if (countdown == false)
         {
             countdown = true;

@@ -44,6 +44,8 @@ public class TutorialTests
         Assert.True(World.Get<TS_Task>("TaskLookAt").taskIsActive);
         Assert.True(World.Printed("Gaze at the stick on the floor"));
         Assert.Empty(InventoryController.instance.GetAllItems());
+        World.Run("send Tutorial StartTutorial", "wait 4");
+        Assert.True(World.Get<TS_Task>("TaskLookAt").taskIsActive);
         World.Run("look Stick", "wait 3");
         Assert.True(World.Get<TS_Task>("TaskOpenInventory").taskIsActive);
         Assert.StartsWith("Text PlayerRig/HUD/OnScreenText: \"Look down at your bag", World.Lines.FindLast(l => l.Contains("OnScreenText")));
@@ -72,8 +74,9 @@ public class TutorialTests
     public void HintsShowWhileTheirConditionsHoldAndRetireWhenTheyNoLongerDo()
     {
         World.NewGame(hints: true);
-        World.Run("look KeyRed", "wait 3", "wait 14");
+        World.Run("look KeyRed", "wait 3", "wait 10", "look Gate", "wait 6");
         Assert.True(World.Printed("The red key might open"));
+        Assert.Equal(1f, World.Get<OnScreenText>("OnScreenText").fontAlpha);
         Assert.True(World.Get<GS_Hint>("HintGate").Fulfilled);
         World.Run("look Connector_0_1", "wait 4");
         Assert.True(World.Get<GS_Hint>("HintGate").Obsolete);
