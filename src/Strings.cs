@@ -47,7 +47,7 @@ public class Strings
     /// The key value is compared character for character, including any whitespace inside the
     /// quotes. The translation table entry has to match it exactly.
     /// </summary>
-    public const string T_CONTROLS_MOVE = "T_CONTROLS_MOVE ";
+    public const string T_CONTROLS_MOVE = "T_CONTROLS_MOVE";
     public const string T_CONTROLS_PAUSE = "T_CONTROLS_PAUSE";
     public const string T_CONTROLS_QUIT = "T_CONTROLS_QUIT";
     public const string T_CONTROLS_SELECT = "T_CONTROLS_SELECT";

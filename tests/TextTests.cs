@@ -8,7 +8,7 @@ public class TextTests
     public void LookupTakesTheSystemLanguageElseEnglishAndGivesBackMissingKeys()
     {
         World.Fresh();
-        Engine.Asset("Texts/Test", () => new TextAsset("key\ten\tde\nT_A\tYes\tJa\nT_B\tNo\t\n"));
+        Engine.Asset("Texts/Test", () => new TextAsset("key\ten\tde\nT_A\tYes\tJa\nT_B\tNo\t\nT_CONTROLS_MOVE\tMove\tBewegen\n"));
         try
         {
             Application.systemLanguage = SystemLanguage.German;
@@ -16,6 +16,7 @@ public class TextTests
             Assert.Equal("de", Language.GetCurrentLocale().LanguageCode);
             Assert.Equal("Ja", Language.Get("T_A"));
             Assert.Equal("No", Language.Get("T_B"));
+            Assert.Equal("Bewegen", Language.Get(Strings.T_CONTROLS_MOVE));
             Assert.Equal("T_MISSING", Language.Get("T_MISSING"));
             Assert.Equal("", Language.Get(""));
 
