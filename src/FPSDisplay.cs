@@ -27,8 +27,12 @@ public class FpsDisplay : MonoBehaviour
         timeleft -= Time.deltaTime;
         // Each frame adds its instant FPS, scaled by timeScale, and the interval average is taken
         // from these; for example 5 frames at 20 FPS give 100 / 5 = 20.
-        accum += Time.timeScale / Time.deltaTime;
-        ++frames;
+        // A paused frame (time scale 0) has no delta and is left out.
+        if (Time.deltaTime > 0)
+        {
+            accum += Time.timeScale / Time.deltaTime;
+            ++frames;
+        }
 
         // Interval ended - store fps and start new interval
         if (timeleft <= 0.0)

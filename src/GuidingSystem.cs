@@ -35,12 +35,12 @@ public class GuidingSystem : MonoBehaviour {
     }
     void Start ()
     {
-        StartCoroutine(Countdown());
+        StartCountdown();
     }
 
     void StartCountdown()
     {
-        // With useHelpSystem off, no countdown restarts after a hint has shown.
+        // With useHelpSystem off, no countdown starts.
         if (!useHelpSystem)
         {
             if (countdown != null)

@@ -245,7 +245,7 @@ public class InventoryController : MonoBehaviour
 
     public void ShowInventory()
     {
-        if (ItemList == null && ItemList.Count == 0)
+        if (ItemList == null || ItemList.Count == 0)
         {
             return;
         }
@@ -261,7 +261,7 @@ public class InventoryController : MonoBehaviour
 
     public void HideInventory()
     {
-        if (ItemList == null && ItemList.Count == 0)
+        if (ItemList == null || ItemList.Count == 0)
         {
             return;
         }

@@ -76,8 +76,8 @@ public class InventoryHud : MonoBehaviour {
     {
         ic.ShowInventory();
 
-        // Slot i shows item i; more items than slots makes this throw.
-        for (int i = 0; i < ic.GetItemListSize(); i++)
+        // Slot i shows item i; items past the last slot are not shown.
+        for (int i = 0; i < ic.GetItemListSize() && i < spots.Length; i++)
         {
             spots[i].ResetItem();
             spots[i].SetItem(ic.GetItemInList(i), true);

@@ -36,6 +36,12 @@ public class MouseMovement : MonoBehaviour {
 
 				rotationX = ClampAngle (rotationX, minimumX, maximumX);
 				rotationY = ClampAngle (rotationY, minimumY, maximumY);
+			} else if (axes == RotationAxes.MouseX) {
+				rotationX += Input.GetAxis ("Mouse X") * sensitivityX;
+				rotationX = ClampAngle (rotationX, minimumX, maximumX);
+			} else {
+				rotationY += Input.GetAxis ("Mouse Y") * sensitivityY;
+				rotationY = ClampAngle (rotationY, minimumY, maximumY);
 			}
 		}
 		// Rebuilt every frame from the stored angles so the rotation never drifts.

@@ -11,6 +11,7 @@ public class Player : MonoBehaviour
 	[SerializeField] private GameObject inventory;
 	[SerializeField] private Animator inventoryTrigger;
 	private bool shake;
+	private Coroutine shakeRoutine;
 	private Vector3 startPosition = Vector3.zero;
 	private Vector3 shakePosition;
 	private InventoryController ic;
@@ -90,9 +91,12 @@ public class Player : MonoBehaviour
 	/// </summary>
 	public void ShakePlayer()
 	{
-		// Each call starts another coroutine, and the first one to finish clears shake for all of
-		// them.
-		StartCoroutine(ShakeCamera(3));
+		// A new shake replaces one still running, so only the latest clears shake.
+		if (shakeRoutine != null)
+		{
+			StopCoroutine(shakeRoutine);
+		}
+		shakeRoutine = StartCoroutine(ShakeCamera(3));
 		shake = true;
 	}
 

@@ -48,11 +48,15 @@ public class VirtualNose : MonoBehaviour
 	void Awake()
 	{
 		// Outside cardboard mode the whole object is turned off. Inside it, the user's
-		// virtual-nose setting decides.
-		if(SettingsController.instance.cardboardMode)
-			gameObject.SetActive(SettingsController.instance.useVirtualNose);
-		else
-			gameObject.SetActive(false);
+		// virtual-nose setting decides. Only at play time: turned off in the editor, the object
+		// would be saved inactive and this Awake would never run in play.
+		if(Application.isPlaying)
+		{
+			if(SettingsController.instance.cardboardMode)
+				gameObject.SetActive(SettingsController.instance.useVirtualNose);
+			else
+				gameObject.SetActive(false);
+		}
 		UpdateNose();
 
 	}
