@@ -67,7 +67,7 @@ public class AmbienceZoneManager : MonoBehaviour
         }
 
         //find out if playing started or ended
-        if(playingChannel >= 0)
+        if(playingChannel >= 0 && playingChannel < ambienceChannels.Count)
         {
             if(ambienceChannels[playingChannel].audioSource.isPlaying != channelWasPlaying)
             {

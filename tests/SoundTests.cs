@@ -71,6 +71,8 @@ public class SoundTests
         World.Run("wait 3");
         Assert.False(World.Get<AudioSource>("ChannelHall").isPlaying);
         Assert.True(World.Get<AudioSource>("ChannelCellar").isPlaying);
+        World.Run("send AmbienceZoneManager ClearChannels", "wait 0.1");
+        Assert.False(World.Printed("Exception"));
     }
 
     [Fact]
