@@ -26,6 +26,8 @@ public class AudioSourceController : MonoBehaviour {
 		// Position is cached once, so moving this object later does not change which distance is
 		// measured.
 		pos = transform.position;
+		// Sources already playing on awake count as active, so the first check stops them when far.
+		isActive = System.Array.Exists(audioSources, s => s.isPlaying);
 	}
 
 	void OnDrawGizmos(){
