@@ -113,6 +113,8 @@ public class AmbienceZoneManager : MonoBehaviour
         if(_channel == playingChannel)
             return;
         currentChannelTimesPlayed = 0;
+        if (countdown != null)
+            StopCoroutine(countdown);
 
         for (int i = 0; i < ambienceChannels.Count; i++)
         {
@@ -164,7 +166,7 @@ public class AmbienceZoneManager : MonoBehaviour
             channel.isCurrentlyFading = false;
         }
 
-        if (channel.targetVolume == 0.0f)
+        if (channel.targetVolume == 0.0f && !channel.isCurrentlyFading)
             channel.StopAmbience();
     }
 
