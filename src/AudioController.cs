@@ -168,6 +168,7 @@ public class AudioController : MonoBehaviour {
                     if (poolRight.Count == 0)
                         UpdateStepPool(false);
                 }
+                walkSound.pitch = walkSoundPitch;
                 walkSound.Play();
                 leftFoot = !leftFoot;
             }
@@ -251,6 +252,8 @@ public class AudioController : MonoBehaviour {
         // also works outside play mode.
         GameObject delete = audioSources[audioSources.Count-1].gameObject;
         audioSources.RemoveAt(audioSources.Count - 1);
+        if (currentSource > audioSources.Count - 1)
+            currentSource = 0;
         DestroyImmediate(delete);
     }
 
