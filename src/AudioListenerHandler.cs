@@ -32,6 +32,7 @@ public class AudioListenerHandler : MonoBehaviour
 		else 
 		{
 			Destroy(gameObject);
+			return;
 		}
 
 		DontDestroyOnLoad(gameObject);
