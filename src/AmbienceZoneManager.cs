@@ -213,6 +213,8 @@ public class AmbienceZoneManager : MonoBehaviour
     {
         // Only the list is emptied; the channel GameObjects stay in the hierarchy.
         ambienceChannels.Clear();
+        if (countdown != null)
+            StopCoroutine(countdown);
     }
 }
 
