@@ -67,7 +67,7 @@ public class AmbienceZoneManager : MonoBehaviour
         }
 
         //find out if playing started or ended
-        if(playingChannel >= 0)
+        if(playingChannel >= 0 && playingChannel < ambienceChannels.Count)
         {
             if(ambienceChannels[playingChannel].audioSource.isPlaying != channelWasPlaying)
             {
@@ -113,6 +113,8 @@ public class AmbienceZoneManager : MonoBehaviour
         if(_channel == playingChannel)
             return;
         currentChannelTimesPlayed = 0;
+        if (countdown != null)
+            StopCoroutine(countdown);
 
         for (int i = 0; i < ambienceChannels.Count; i++)
         {
@@ -164,7 +166,7 @@ public class AmbienceZoneManager : MonoBehaviour
             channel.isCurrentlyFading = false;
         }
 
-        if (channel.targetVolume == 0.0f)
+        if (channel.targetVolume == 0.0f && !channel.isCurrentlyFading)
             channel.StopAmbience();
     }
 
@@ -211,6 +213,8 @@ public class AmbienceZoneManager : MonoBehaviour
     {
         // Only the list is emptied; the channel GameObjects stay in the hierarchy.
         ambienceChannels.Clear();
+        if (countdown != null)
+            StopCoroutine(countdown);
     }
 }
 
