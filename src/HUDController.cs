@@ -312,6 +312,9 @@ public class HUDController : MonoBehaviour {
         }
     }
 
+    /// <summary>
+    /// Clears the queued texts together with their display times.
+    /// </summary>
     public void ClearMessageStack() {
         stackedMessages.Clear();
         displayTimes.Clear();
