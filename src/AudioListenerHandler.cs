@@ -76,7 +76,7 @@ public class AudioListenerHandler : MonoBehaviour
 	void UpdateListenerParent()
 	{
 		audioSources = FindObjectsOfType<AudioSource>();
-		GameObject _tempAudioListener = (GameObject) Instantiate(audioListener);
+		GameObject _tempAudioListener = Instantiate(audioListener);
 		
 		alTransform = _tempAudioListener.transform;
 		alTransform.parent = Camera.main.transform;

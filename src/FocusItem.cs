@@ -490,7 +490,7 @@ public class FocusItem : MonoBehaviour
 				if (ignoreItemInstantiation)
 					return true;
 				GameObject prefab = itemComb.rewardItem;
-				GameObject obj = (GameObject)Instantiate (prefab);
+				GameObject obj = Instantiate (prefab);
 				// The "(Clone)" suffix is removed so name comparisons against the prefab name
 				// still match.
 				obj.name = obj.name.Replace ("(Clone)", string.Empty);
@@ -505,7 +505,7 @@ public class FocusItem : MonoBehaviour
 						if (ignoreItemInstantiation)
 							return true;
 						prefab = itemComb.rewardItem;
-						obj = (GameObject)Instantiate (prefab);
+						obj = Instantiate (prefab);
 						obj.name = obj.name.Replace ("(Clone)", string.Empty);
 						obj.GetComponent<HiddenObject> ().collected = true;
 						obj.transform.localScale = Vector3.zero;
@@ -545,7 +545,7 @@ public class FocusItem : MonoBehaviour
 
 						if (itemComb.rewardItem != null) {
 							prefab = itemComb.rewardItem;
-							obj = (GameObject)Instantiate (prefab);
+							obj = Instantiate (prefab);
 							obj.name = obj.name.Replace ("(Clone)", string.Empty);
 							obj.transform.position = transform.position;
 							myFocus = obj.GetComponentInChildren<FocusItem> ();

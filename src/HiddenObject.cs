@@ -50,7 +50,7 @@ public class HiddenObject : MonoBehaviour {
 		float delayTimer= 0;
 
 		if (collectFx != null) {
-			GameObject clone = (GameObject)Instantiate (collectFx);
+			GameObject clone = Instantiate (collectFx);
 			clone.transform.position = transform.position;
 			// The effect faces the camera only at spawn and is removed after 2 seconds.
 			clone.transform.LookAt(Camera.main.transform);
@@ -62,7 +62,7 @@ public class HiddenObject : MonoBehaviour {
 				_lookCamera.Stop();
 			}
 
-			GameObject cloneItemFx = (GameObject)Instantiate (collectItemFx);
+			GameObject cloneItemFx = Instantiate (collectItemFx);
 			cloneItemFx.transform.position = transform.position;
 			CollectItemEffect _itemFx = cloneItemFx.GetComponent<CollectItemEffect>();
 			if(_itemFx != null){

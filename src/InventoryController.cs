@@ -304,7 +304,7 @@ public class InventoryController : MonoBehaviour
                 if (newItem != null) { Destroy(newItem); }
 
                 // Instantiate gives a name ending in "(Clone)", which AddItem removes.
-                newItem = Instantiate(itemObjects[i].gameObject) as GameObject;
+                newItem = Instantiate(itemObjects[i].gameObject);
                 AddItem(newItem);
 
                 // Trashed items go through AddItem first so they end up flagged collected and also

@@ -45,7 +45,7 @@ public class InventoryItem : MonoBehaviour
         ic.RemoveItem(otherItem);
         ic.RemoveItem(thisItem);
 
-        GameObject resultObj = Instantiate(resultItem) as GameObject;
+        GameObject resultObj = Instantiate(resultItem);
         resultObj.name = resultObj.name.Replace("(Clone)", string.Empty);
         ic.AddItem(resultObj);
 

@@ -79,7 +79,7 @@ public class ScoreController : MonoBehaviour {
     /// </summary>
     public void IncreaseScore(int _score) {
         score += _score;
-        scoreInPercent = Mathf.FloorToInt(((float)score / (float)maxScore) * 100);
+        scoreInPercent = Mathf.FloorToInt(((float)score / maxScore) * 100);
 
         GoldDisplay.instance.UpdateText(score.ToString());
         Debug.Log("Score: " + score.ToString() + "/" + maxScore.ToString());
@@ -127,7 +127,7 @@ public class ScoreController : MonoBehaviour {
     /// nothing.
     /// </summary>
     public string TranslateScoreToText() {
-        scoreInPercent = Mathf.FloorToInt(((float)score / (float)maxScore) * 100);
+        scoreInPercent = Mathf.FloorToInt(((float)score / maxScore) * 100);
 
         if (scoreInPercent > 80) {
             score_text = score_high;

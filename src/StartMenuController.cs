@@ -371,7 +371,7 @@ public class StartMenuController : MonoBehaviour
 
             if (vrCamera != null)
             {
-                GameObject vrCam = Instantiate(vrCamera) as GameObject;
+                GameObject vrCam = Instantiate(vrCamera);
                 vrCam.transform.parent = camAnimator.transform;
                 vrCam.transform.localPosition = Vector3.zero;
                 // The instantiated VR camera sits at the animator's origin and takes over, so the
