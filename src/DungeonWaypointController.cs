@@ -132,10 +132,7 @@ public class DungeonWaypointController : MonoBehaviour
     {
         for (int i = 0; i < waypoints.Length; i++)
         {
-            GameObject tempWaypoint;
-            tempWaypoint = waypoints[i].gameObject;
-
-            if (tempWaypoint == _waypoint)
+            if (waypoints[i].gameObject == _waypoint)
             {
                 MoveToWaypoint(i);
             }

@@ -303,8 +303,7 @@ public class HUDController : MonoBehaviour {
 
     // STACKED MESSAGE
     public void ShowStackedMessage(string _text, float _time) {
-        string text = Language.Get(_text);
-        stackedMessages.Add(text);
+        stackedMessages.Add(Language.Get(_text));
         displayTimes.Add(_time);
 
         if (checkMessageStack == null) {

@@ -152,7 +152,6 @@ public class SaveLoadHandler : MonoBehaviour {
 		// up.
 		SaveLoadXML.Load ();
 		yield return new WaitForSeconds (3.0f);
-		Intro intro = FindObjectOfType<Intro> ();
 	}
 
 	IEnumerator EnableSaving(){

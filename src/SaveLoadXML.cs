@@ -487,7 +487,6 @@ public static class SaveLoadXML
     public static void SaveSettings()
     {
         SettingsContainer _info = new SettingsContainer();
-        Cardboard _caridoard = UnityEngine.Object.FindObjectOfType<Cardboard>();
 
         //Bools
         _info.bools.Add(new SettingsInfo("askedAnalytics", SettingsController.instance.userWasAskedForAnalytics));

@@ -167,10 +167,10 @@ public class SettingsController : MonoBehaviour {
             RenderSettings.ambientLight = new Color(0f, 0f, 0f, 1f);
             yield return new WaitForSeconds(0.5f);
 
-            Cardboard cb = cardboard = FindObjectOfType<Cardboard>();
+            cardboard = FindObjectOfType<Cardboard>();
 
-            if (cb != null) {
-                cb.VRModeEnabled = cardboardMode;
+            if (cardboard != null) {
+                cardboard.VRModeEnabled = cardboardMode;
             }
         } 
     }
