@@ -57,11 +57,11 @@ public class GameController : MonoBehaviour {
                 {
                     // An open pause popup takes precedence: back answers Yes on it, resuming the
                     // game, instead of touching the quit popup.
-                    PopupController ptemp = pausePopupInstance.GetComponent<PopupController>();
-                    Debug.Log(ptemp.ToString());
-                    if (ptemp != null)
+                    PopupController popup = pausePopupInstance.GetComponent<PopupController>();
+                    Debug.Log(popup.ToString());
+                    if (popup != null)
                     {
-                        ptemp.ClickYes();
+                        popup.ClickYes();
                     }
                 }
                 else if (quitPopup != null && quitPopupInstance == null)
@@ -76,12 +76,12 @@ public class GameController : MonoBehaviour {
                 {
                     //close popup
                     Debug.Log("Popup: PerformEvent");
-                    PopupController ptemp = quitPopupInstance.GetComponent<PopupController>();
-                    Debug.Log(ptemp.ToString());
-                    if (ptemp != null)
+                    PopupController popup = quitPopupInstance.GetComponent<PopupController>();
+                    Debug.Log(popup.ToString());
+                    if (popup != null)
                     {
                         Debug.Log("Perform");
-                        ptemp.ClickNo();
+                        popup.ClickNo();
                     }
                 }
             }

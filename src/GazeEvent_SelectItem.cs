@@ -59,13 +59,13 @@ public class GazeEvent_SelectItem : GazeEvent {
 							return;
 						}
 					}
-					CombineItemText[] combineItemTexts2 = item.GetComponents<CombineItemText>();
-					for (int i = 0; i < combineItemTexts2.Length; i++)
+					CombineItemText[] slotCombineItemTexts = item.GetComponents<CombineItemText>();
+					for (int i = 0; i < slotCombineItemTexts.Length; i++)
 					{
 						
-						if (combineItemTexts2[i].combinationObject.name == inventoryController.selectedItem.name)
+						if (slotCombineItemTexts[i].combinationObject.name == inventoryController.selectedItem.name)
 						{
-							combineItemTexts2[i].ShowCombineItemText();
+							slotCombineItemTexts[i].ShowCombineItemText();
 							return;
 						}
 					}

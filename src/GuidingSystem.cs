@@ -112,23 +112,23 @@ public class GuidingSystem : MonoBehaviour {
                 {
                     // Every item and every switch condition must hold; the loops do not stop
                     // early.
-                    bool objectsInInventory = true;
+                    bool conditionsMet = true;
                     for (int j = 0; j < hint.objectsInInventory.Length; j++)
                     {
                         if (!InventoryController.instance.InventoryContainsItem(hint.objectsInInventory[j]))
                         {
-                            objectsInInventory = false;
+                            conditionsMet = false;
                         }
                     }
                     for (int j = 0; j < hint.switchConditions.Length; j++)
                     {
                         if (hint.switchConditions[j].switchObject.switchState != hint.switchConditions[j].condition)
                         {
-                            objectsInInventory = false;
+                            conditionsMet = false;
                         }
                     }
 
-                    if (objectsInInventory)
+                    if (conditionsMet)
                     {
                         HUDController.instance.TranslateKeyAndShowText(hint.textKey, 6.0f);
                         // hasHints belongs to the waypoint, so deactivating silences every hint on
@@ -141,23 +141,23 @@ public class GuidingSystem : MonoBehaviour {
             // never deactivate.
             if (hint.waypoint == null && hint.objectsInInventory.Length != 0)
             {
-                bool objectsInInventory = true;
+                bool conditionsMet = true;
                 for (int j = 0; j < hint.objectsInInventory.Length; j++)
                 {
                     if (!InventoryController.instance.InventoryContainsItem(hint.objectsInInventory[j]))
                     {
-                        objectsInInventory = false;
+                        conditionsMet = false;
                     }
                 }
                 for (int j = 0; j < hint.switchConditions.Length; j++)
                 {
                     if (hint.switchConditions[j].switchObject.switchState != hint.switchConditions[j].condition)
                     {
-                        objectsInInventory = false;
+                        conditionsMet = false;
                     }
                 }
 
-                if (objectsInInventory)
+                if (conditionsMet)
                 {
                     HUDController.instance.TranslateKeyAndShowText(hint.textKey, 6.0f);
                 }

@@ -300,11 +300,11 @@ public class InventoryController : MonoBehaviour
             {
                 // An existing scene object with the same name is destroyed, so the restored copy
                 // does not appear twice.
-                GameObject newItem = GameObject.Find(itemObjects[i].gameObject.name);
-                if (newItem != null) { Destroy(newItem); }
+                GameObject existingItem = GameObject.Find(itemObjects[i].gameObject.name);
+                if (existingItem != null) { Destroy(existingItem); }
 
                 // Instantiate gives a name ending in "(Clone)", which AddItem removes.
-                newItem = Instantiate(itemObjects[i].gameObject);
+                GameObject newItem = Instantiate(itemObjects[i].gameObject);
                 AddItem(newItem);
 
                 // Trashed items go through AddItem first so they end up flagged collected and also

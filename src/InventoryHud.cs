@@ -16,7 +16,7 @@ public class InventoryHud : MonoBehaviour {
     private int minItems = 4;
 
     private int lines = -1;
-    private int item = 0;
+    private int activeSlots = 0;
     private Vector3 startPosition;
 
     void Awake()
@@ -27,10 +27,10 @@ public class InventoryHud : MonoBehaviour {
 
         for (int i = 0; i < transform.childCount; i++)
         {
-            var tmp = transform.GetChild(i).GetComponentInChildren<InventoryItemspot>();
-            if (tmp != null)
+            var spot = transform.GetChild(i).GetComponentInChildren<InventoryItemspot>();
+            if (spot != null)
             {
-                spots[i] = tmp;
+                spots[i] = spot;
             }
         }
     }
@@ -42,15 +42,15 @@ public class InventoryHud : MonoBehaviour {
         itemCount = Mathf.Max(minItems, ic.GetItemListSize());
         //spawn items
         lines = -1;
-        item = 0;
+        activeSlots = 0;
         for (int i = 0; i < spots.Length; i++)
         {
             if (i < itemCount)
             {
                 spots[i].gameObject.SetActive(true);
-                item++;
+                activeSlots++;
                 // lines increases once for every three active slots.
-                if(item % 3 == 0) {
+                if(activeSlots % 3 == 0) {
                     lines++;
                 }
             } else {

@@ -40,21 +40,20 @@ public class RotateObject : MonoBehaviour {
 		if(angle > 359){
 			angle = 0;
 		}
-		Vector3 _lerpPosition;
-		_lerpPosition = new Vector3();
+		Vector3 spin = new Vector3();
 		
 		switch(rotationAxis){
 		case RotationAxis.X:
-			_lerpPosition = Vector3.right * angle;
+			spin = Vector3.right * angle;
 			break;
 		case RotationAxis.Y:
-			_lerpPosition = Vector3.up * angle;
+			spin = Vector3.up * angle;
 			break;
 		case RotationAxis.Z:
-			_lerpPosition = Vector3.forward * angle;
+			spin = Vector3.forward * angle;
 			break;
 		}
 		// Sets the local rotation from the saved local start angles plus the spin.
-		transform.localRotation = Quaternion.Euler(startRotation + _lerpPosition);
+		transform.localRotation = Quaternion.Euler(startRotation + spin);
 	}
 }

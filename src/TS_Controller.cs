@@ -70,15 +70,15 @@ public class TS_Controller : MonoBehaviour
 	void ToggleFocusItems(FocusItem[] _items, bool _activate)
 	{
 		for(int i= 0;i < _items.Length; i++){
-			FocusItem tmp = _items[i];
+			FocusItem item = _items[i];
 			// Unblocking skips items still blocked by a riddle, so the tutorial never frees
 			// puzzle-locked items.
 			if(_activate){
-			    if(!tmp.blockedByRiddle)
-				    tmp.blockInteraction = false;
+			    if(!item.blockedByRiddle)
+				    item.blockInteraction = false;
 		    }
 		    else{
-				tmp.blockInteraction = true;
+				item.blockInteraction = true;
 		    }
         }
 	}

@@ -22,10 +22,10 @@ public class TrackGameProgress : MonoBehaviour {
 			return;
 
 		for (int i = 0; i < wallTorches.Length; i++){
-			GameObject z = wallTorches[i];
-			if(z != null){
-				z.GetComponent<Collider>().enabled = false;
-				FocusItem f = z.GetComponent<FocusItem>();
+			GameObject torch = wallTorches[i];
+			if(torch != null){
+				torch.GetComponent<Collider>().enabled = false;
+				FocusItem f = torch.GetComponent<FocusItem>();
 				if(f != null){
 					f.enabled = false;
 				}
