@@ -59,7 +59,6 @@ public class DungeonWaypointController : MonoBehaviour
     {
         controllerDisabled = false;
         currentWaypointObject = waypoints[currentWaypoint];
-        controllerDisabled = false;
     }
 
     void FixedUpdate()

@@ -53,7 +53,7 @@ public class Route : MonoBehaviour {
 		Gizmos.color = Color.magenta;
 
 		// Drawing needs both ends and at least one point; null entries are skipped per segment.
-		if(startWaypoint != null && endWaypoint != null && waypoints.Length > 0 && waypoints.Length > 0 && startWaypoint != null && endWaypoint != null){
+		if(startWaypoint != null && endWaypoint != null && waypoints.Length > 0){
 
 			if(waypoints[0] != null)
 				Gizmos.DrawLine(startWaypoint.transform.position, waypoints[0].transform.position);

@@ -88,11 +88,11 @@ public class SavegameManager : MonoBehaviour
         public List<HiddenObject> items;
         //containing all objects
         public List<MonoBehaviour> allObjects;
+        public List<SerializeField> values;
+
         /// <summary>
         /// The SaveData constructor creates every list, so Save can Add to allObjects at once.
         /// </summary>
-        public List<SerializeField> values;
-
         public SaveData()
         {
             chests = new List<Chest>();

@@ -43,10 +43,6 @@ public class Strings
     public const string T_CONTROLS_CONFIRM = "T_CONTROLS_CONFIRM";
     public const string T_CONTROLS_CONTINUE = "T_CONTROLS_CONTINUE";
     public const string T_CONTROLS_MENU = "T_CONTROLS_MENU";
-    /// <summary>
-    /// The key value is compared character for character, including any whitespace inside the
-    /// quotes. The translation table entry has to match it exactly.
-    /// </summary>
     public const string T_CONTROLS_MOVE = "T_CONTROLS_MOVE";
     public const string T_CONTROLS_PAUSE = "T_CONTROLS_PAUSE";
     public const string T_CONTROLS_QUIT = "T_CONTROLS_QUIT";

@@ -5,10 +5,6 @@ public class Teleport : MonoBehaviour
 {
     private Vector3 startingPosition;
 
-    public Teleport()
-    {
-    }
-
     private void Start()
     {
         this.startingPosition = transform.localPosition;

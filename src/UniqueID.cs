@@ -16,8 +16,6 @@ public class UniqueID : MonoBehaviour
 
     private string identifier;
 
-    public UniqueID() { }
-
     /// <summary>
     /// Only a strictly higher version replaces the id; equal or older versions are refused and
     /// false is returned.
