@@ -35,7 +35,7 @@ public class ChestGold : MonoBehaviour
 	
 	public void GoldFound()
 	{
-		AnalyticsController.AddAnalyticsDataToQueue(ProgressType.INFO, "Gold", "Gold Found", gameObject.name + " " + id, 1);
+		AnalyticsController.AddAnalyticsDataToQueue(ProgressType.INFO, AnalyticsController.CATEGORY_GOLD, AnalyticsController.ACTION_GOLDFOUND, gameObject.name + " " + id, 1);
 	}
 	
 	#endregion

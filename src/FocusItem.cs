@@ -517,7 +517,7 @@ public class FocusItem : MonoBehaviour
 						}
 						
 						// analytics
-						AnalyticsController.AddAnalyticsDataToQueue (ProgressType.ITEM, "Progress", "Items Used",
+						AnalyticsController.AddAnalyticsDataToQueue (ProgressType.ITEM, AnalyticsController.CATEGORY_PROGRESS, AnalyticsController.ACTION_ITEMS_USED,
 						                                             itemComb.sourceItem.GetComponent<HiddenObject> ().itemName, 1);
 						
 						return true;
@@ -540,7 +540,7 @@ public class FocusItem : MonoBehaviour
 						inventoryController.RemoveSelectedItem ();
 						
 						// analytics
-						AnalyticsController.AddAnalyticsDataToQueue (ProgressType.ITEM, "Progress", "Items Used",
+						AnalyticsController.AddAnalyticsDataToQueue (ProgressType.ITEM, AnalyticsController.CATEGORY_PROGRESS, AnalyticsController.ACTION_ITEMS_USED,
 						                                             itemComb.sourceItem.GetComponent<HiddenObject> ().itemName, 1);
 
 						if (itemComb.rewardItem != null) {

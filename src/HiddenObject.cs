@@ -76,8 +76,8 @@ public class HiddenObject : MonoBehaviour {
 			//send Analytics
 			if(type == HiddenObjectType.REGULAR){
 				AnalyticsController.AddAnalyticsDataToQueue(ProgressType.ITEM,
-				                                            "Progress",
-				                                            "Items Collected",
+				                                            AnalyticsController.CATEGORY_PROGRESS,
+				                                            AnalyticsController.ACTION_ITEMS_COLLECTED,
 				                                            itemName, 1);
 			}
 

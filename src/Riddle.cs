@@ -164,7 +164,7 @@ public class Riddle : MonoBehaviour {
 		// cannot solve twice.
 		riddleState = RiddleState.SOLVED;
 		
-		AnalyticsController.AddAnalyticsDataToQueue (ProgressType.RIDDLE, "Progress", "Riddle Solved", gameObject.name, 1);
+		AnalyticsController.AddAnalyticsDataToQueue (ProgressType.RIDDLE, AnalyticsController.CATEGORY_PROGRESS, AnalyticsController.ACTION_RIDDLE_SOLVED, gameObject.name, 1);
 		DeactivateOnSolve ();
 		ActivateOnSolve ();
 		

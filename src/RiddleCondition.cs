@@ -34,7 +34,7 @@ public class RiddleCondition : MonoBehaviour {
 				riddle.CheckSolved();
 				break;
 			}
-			AnalyticsController.AddAnalyticsDataToQueue (ProgressType.RIDDLE, "Progress", "Riddlecondition Solved", gameObject.name, 1);
+			AnalyticsController.AddAnalyticsDataToQueue (ProgressType.RIDDLE, AnalyticsController.CATEGORY_PROGRESS, AnalyticsController.ACTION_RIDDLECONDITION_SOLVED, gameObject.name, 1);
 
 			if(saveProgress)
 				SaveLoadHandler.instance.DelayedSaving ();

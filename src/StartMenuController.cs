@@ -276,7 +276,7 @@ public class StartMenuController : MonoBehaviour
     public void ContinueButton()
     {
         loadSavegame = true;
-        AnalyticsController.AddAnalyticsDataToQueue(ProgressType.INFO, "Miscellaneous", "Continue Game");
+        AnalyticsController.AddAnalyticsDataToQueue(ProgressType.INFO, AnalyticsController.CATEGORY_MISC, AnalyticsController.ACTION_CONTINUE);
         ShowVRPopup();
     }
 
@@ -344,7 +344,7 @@ public class StartMenuController : MonoBehaviour
         // existing progress.
         SaveLoadXML.DeleteSavefile();
         VRModePopup.GetComponent<Animator>().SetBool("showPopup", false);
-        AnalyticsController.AddAnalyticsDataToQueue(ProgressType.INFO, "Miscellaneous", "New Game");
+        AnalyticsController.AddAnalyticsDataToQueue(ProgressType.INFO, AnalyticsController.CATEGORY_MISC, AnalyticsController.ACTION_NEWGAME);
         StartCoroutine(LoadIntroScene());
 
     }
