@@ -91,7 +91,7 @@ public static class AnalyticsController
 		
 		AnalyticsContainer newContainer = new AnalyticsContainer();
 		
-		XmlSerializer writer = new XmlSerializer(typeof(AnalyticsController.AnalyticsContainer));
+		XmlSerializer writer = new XmlSerializer(typeof(AnalyticsContainer));
 		// false overwrites: the file holds exactly this save's entries, queue first, then
 		// container.
 		TextWriter tWriter = new StreamWriter(analyticsFile, false);
@@ -141,7 +141,7 @@ public static class AnalyticsController
 			xmlReader.Close();
 			reader.Close();
 			
-			System.IO.File.Delete(analyticsFile);
+			File.Delete(analyticsFile);
 		}
 	}
 
